@@ -19,7 +19,7 @@ public class Logo : MonoBehaviour
     void Start()
     {
         // Launch level loading
-        GetComponent<LoadSceneAsync>().StartLoading("Main");
+        GetComponent<LoadSceneAsync>().StartLoading("Main", true);
 
         // Set value
         chargeSpeed = 1.0f / waitingLogoTime;

@@ -136,7 +136,7 @@ public class SaveManager : MonoBehaviour {
             if (a < 254) {
                 byteArray = new byte[1];
                 byteArray[0] = Convert.ToByte(a);
-            } else if ((255 * 255 - 1) >= a) {
+            } else if ((254 * 254 - 1) >= a) {
                 byteArray = new byte[2];
                 byteArray[0] = Convert.ToByte(Mathf.RoundToInt(a / 254));
                 byteArray[1] = Convert.ToByte(a % 254);

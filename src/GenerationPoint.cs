@@ -1,0 +1,5 @@
+public enum GenerationPoint
+{
+    First,
+    Second
+}

@@ -1,0 +1,6 @@
+public enum GenerationType
+{
+    Generable,
+    BossGenerable,
+    WaitForSeconds
+}

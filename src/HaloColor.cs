@@ -1,0 +1,5 @@
+public enum HaloColor
+{
+    White,
+    Blue
+}

@@ -1,0 +1,9 @@
+public enum TutorialState
+{
+    Hide,
+    Angry,
+    Idle,
+    Smiling,
+    Speaking,
+    Surprise
+}

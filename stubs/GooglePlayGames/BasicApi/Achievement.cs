@@ -1,0 +1,9 @@
+// Stand-in for Play Games' Achievement: a snapshot of one achievement kept in memory by the local PlayGamesPlatform.
+namespace GooglePlayGames.BasicApi
+{
+    public class Achievement
+    {
+        public string Id { get; set; }
+        public bool IsUnlocked { get; set; }
+    }
+}

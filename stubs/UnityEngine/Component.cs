@@ -1,0 +1,147 @@
+// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour: the lifecycle lives in Engine.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        [NonSerialized] internal GameObject owner;
+        [NonSerialized] internal bool awoken;
+        [NonSerialized] internal bool started;
+        [NonSerialized] internal int creationIndex;
+
+        public GameObject gameObject
+        {
+            get { return owner; }
+        }
+
+        public Transform transform
+        {
+            get { return owner.transform; }
+        }
+
+        public string tag
+        {
+            get { return owner.tag; }
+            set { owner.tag = value; }
+        }
+
+        public bool CompareTag(string otherTag)
+        {
+            return owner.CompareTag(otherTag);
+        }
+
+        public T GetComponent<T>()
+        {
+            return owner.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return owner.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return owner.GetComponents<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            return owner.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            return owner.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return owner.GetComponentInParent<T>();
+        }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            owner.SendMessage(methodName, value, options);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        private bool enabledFlag = true;
+
+        public bool enabled
+        {
+            get { return enabledFlag; }
+            set
+            {
+                if (value == enabledFlag)
+                {
+                    return;
+                }
+                enabledFlag = value;
+                Engine.EnabledChanged(this);
+            }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return enabledFlag && !(owner is null) && owner.activeInHierarchy; }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return Engine.StartCoroutine(this, routine);
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.StopCoroutines(this, c => c == routine);
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            Engine.StopCoroutines(this, c => c.Runs(routine));
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this, c => true);
+        }
+
+        public void Invoke(string methodName, float time)
+        {
+            Engine.AddInvoke(this, methodName, time, -1f);
+        }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            Engine.AddInvoke(this, methodName, time, repeatRate);
+        }
+
+        public void CancelInvoke()
+        {
+            Engine.CancelInvokes(this, null);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvokes(this, methodName);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.IsInvoking(this, methodName);
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+// Stand-in for UnityEngine.SceneManagement: scenes are builders that the host registers with Engine.
+using UnityEngine.Events;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode
+    {
+        Single,
+        Additive
+    }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public int buildIndex { get; internal set; }
+        public bool isLoaded { get; internal set; }
+    }
+
+    public static class SceneManager
+    {
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+        public static Scene GetActiveScene()
+        {
+            return Engine.ActiveScene;
+        }
+
+        public static void LoadScene(string sceneName)
+        {
+            Engine.RequestLoad(sceneName, true);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            return Engine.RequestLoad(sceneName, false);
+        }
+
+        internal static void RaiseLoaded(Scene scene)
+        {
+            sceneLoaded?.Invoke(scene, LoadSceneMode.Single);
+        }
+
+        internal static void Reset()
+        {
+            sceneLoaded = null;
+        }
+    }
+}

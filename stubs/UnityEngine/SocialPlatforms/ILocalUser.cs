@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.SocialPlatforms.ILocalUser: the signed-in player of a social platform stand-in.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser
+    {
+        bool authenticated { get; }
+        string userName { get; }
+        string id { get; }
+        void Authenticate(Action<bool> callback);
+    }
+}
