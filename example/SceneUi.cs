@@ -58,7 +58,7 @@ internal sealed partial class MainScene
     private GameObject BuildOptions()
     {
         GameObject options = Scenes.Obj("OptionsMenu", canvas);
-        options.AddComponent<Options>();
+        Options optionsScreen = options.AddComponent<Options>();
         Transform t = options.transform;
         // The button shown while music is on turns it off, and the other way round.
         musicOn = Scenes.MakeButton("MusicOn", t, "Music: on", () => soundManager.setMusicVolume(0f)).gameObject;
@@ -66,7 +66,12 @@ internal sealed partial class MainScene
         effectsOn = Scenes.MakeButton("EffectsOn", t, "Effects: on", () => soundManager.setEffectsVolume(0f)).gameObject;
         effectsOff = Scenes.MakeButton("EffectsOff", t, "Effects: off", () => soundManager.setEffectsVolume(1f)).gameObject;
         Scenes.MakeButton("Credits", t, "Credits", () => uiManager.ShowCredits(true));
-        Scenes.MakeButton("Tutorial", t, "Tutorial", () => tutorialManager.ReplayTutorial());
+        // The replay leaves the options screen, as its button does in the scene: nothing else hides it.
+        Scenes.MakeButton("Tutorial", t, "Tutorial", () =>
+        {
+            optionsScreen.Hide();
+            tutorialManager.ReplayTutorial();
+        });
         Scenes.MakeButton("SignIn", t, "Sign in", () => socialManager.SignIn(false));
         Scenes.MakeButton("SignOut", t, "Sign out", () => socialManager.SignOut());
         Scenes.MakeButton("SavedGames", t, "Saved games", () => saveManager.ShowSelectSaveGamesUI());

@@ -156,6 +156,9 @@ public class GenerationConfig : MonoBehaviour
     {
         if (infinityLoop)
         {
+            // Wraps around to the first infinite chunk.
+            if (infinityListIndex == infinityChunks.Count)
+                infinityListIndex = 0;
             if (infinityListIndex < infinityChunks.Count)
                 return infinityChunks[infinityListIndex++];
             else

@@ -71,9 +71,6 @@ public class ScoreManager : MonoBehaviour
 
     public void LoadData()
     {
-        // Divides the in-memory time best by 1000 before merging saved values; the stored best is
-        // only taken when greater than the divided figure.
-        bestScores[(int)ScoreType.Time] = bestScores[(int)ScoreType.Time] / 1000;
         if (PlayerPrefs.HasKey("MinionBestScore") && PlayerPrefs.GetInt("MinionBestScore") > bestScores[(int)ScoreType.Minion])
             bestScores[(int)ScoreType.Minion] = PlayerPrefs.GetInt("MinionBestScore");
         if (PlayerPrefs.HasKey("BossBestScore") && PlayerPrefs.GetInt("BossBestScore") > bestScores[(int)ScoreType.Boss])

@@ -1,0 +1,345 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EasyMobile;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+public class RuleTestsB
+{
+    [Fact]
+    public void EffectsTakeTheFirstFreeChannelAndNotesSetThePitch()
+    {
+        using (TestGame game = new TestGame())
+        {
+            game.ToMenu();
+            SoundManager sound = SoundManager.Instance;
+            AudioSource[] channels = TestGame.Get<AudioSource[]>(sound, "efxSource");
+            AudioClip[] clips = TestGame.Get<AudioClip[]>(sound, "musics");
+            sound.PlaySingle(clips[0]);
+            Assert.True(channels[0].isPlaying);
+            Assert.False(channels[1].isPlaying);
+            for (int i = 1; i < channels.Length; i++)
+            {
+                sound.PlaySingle(clips[0]);
+            }
+            // All six play: the last channel is cut off and reused.
+            sound.PlaySingle(clips[1]);
+            Assert.All(channels.Take(channels.Length - 1), c => Assert.Same(clips[0], c.clip));
+            Assert.Same(clips[1], channels[channels.Length - 1].clip);
+
+            sound.StopSfx();
+            sound.PlayWithNote(clips[0], 12);
+            Assert.Equal(1.414f, channels[0].pitch, 3);
+            sound.StopSfx();
+            sound.resetIncrementalNote();
+            for (int i = 0; i < 6; i++)
+            {
+                sound.PlayWithNoteAuto(clips[0], 3);
+            }
+            Assert.Equal(Mathf.Pow(2, -2 / 24f), channels[0].pitch, 3);
+            sound.StopSfx();
+            // The seventh note is 4 % 3 = 1.
+            sound.PlayWithNoteAuto(clips[0], 3);
+            Assert.Equal(Mathf.Pow(2, 1 / 24f), channels[0].pitch, 3);
+        }
+    }
+
+    [Fact]
+    public void MusicVolumeSwapsButtonsAndSlowMusicKeepsItsBounds()
+    {
+        using (TestGame game = new TestGame())
+        {
+            game.ToMenu();
+            SoundManager sound = SoundManager.Instance;
+            GameObject on = TestGame.Get<GameObject[]>(sound, "musicButtons")[0];
+            GameObject off = TestGame.Get<GameObject[]>(sound, "musicOffButtons")[0];
+            AudioSource music = TestGame.Get<AudioSource>(sound, "musicSource");
+            AudioSource ambience = TestGame.Get<AudioSource>(sound, "ambienceMusicSource");
+
+            sound.setMusicVolume(0f);
+            Assert.False(on.activeSelf);
+            Assert.True(off.activeSelf);
+            Assert.Equal(0f, ambience.volume);
+            sound.setMusicVolume(0.5f);
+            Assert.True(on.activeSelf);
+            Assert.False(off.activeSelf);
+            Assert.Equal(0.09f, ambience.volume, 4);
+
+            float musicPitch = TestGame.Get<float>(sound, "originalMusicPitch");
+            float ambiencePitch = TestGame.Get<float>(sound, "originalAmbiencePitch");
+            sound.slowMusic(0.6f);
+            sound.slowMusic(1f);
+            Assert.Equal(musicPitch, music.pitch);
+            Assert.Equal(ambiencePitch, ambience.pitch);
+            sound.slowMusic(0.8f);
+            Assert.Equal(0.8f * musicPitch, music.pitch, 4);
+            Assert.Equal(0.8f * ambiencePitch, ambience.pitch, 4);
+        }
+    }
+
+    [Fact]
+    public void MusicChangesStackAndReturn()
+    {
+        using (TestGame game = new TestGame())
+        {
+            game.ToMenu();
+            SoundManager sound = SoundManager.Instance;
+            AudioSource music = TestGame.Get<AudioSource>(sound, "musicSource");
+            ICollection stack = TestGame.Get<ICollection>(sound, "changeMusicEvent");
+            AudioClip boss = TestGame.Get<AudioClip>(sound, "boss_music");
+            AudioClip before = music.clip;
+
+            sound.ChangeMusicTrack(boss, 2);
+            sound.ChangeMusicTrack(boss, 2);
+            game.Host.Wait(0.5f);
+            // One fade only, a step of 1 / 2 s: a restarted fade would have reached 0.
+            Assert.Equal(0.5f, music.volume, 3);
+            Assert.Equal(2, stack.Count);
+            game.Host.Wait(2.5f);
+            Assert.Same(boss, music.clip);
+
+            sound.BackToPrevMusic(2);
+            game.Host.Wait(2.5f);
+            Assert.Single(stack);
+            Assert.Same(boss, music.clip);
+            sound.BackToPrevMusic(2);
+            game.Host.Wait(2.5f);
+            Assert.Empty(stack);
+            Assert.Same(before, music.clip);
+
+            sound.ChangeMusicTrack(boss, 2);
+            game.Host.Wait(2.5f);
+            sound.BackToMainMusic(2);
+            Assert.Empty(stack);
+            game.Host.Wait(2.5f);
+            Assert.NotSame(boss, music.clip);
+            Assert.Contains(music.clip, TestGame.Get<AudioClip[]>(sound, "musics"));
+        }
+    }
+
+    private static void Tap(TestGame game, TutorialManager tutorial)
+    {
+        for (int i = 0; i < 50 && !TestGame.Get<bool>(tutorial, "waitingClick4nextStep"); i++)
+        {
+            game.Host.Wait(0.2f);
+        }
+        game.Host.Left(1100, 650, 0.05f);
+    }
+
+    private static void TapTo(TestGame game, TutorialManager tutorial, int step)
+    {
+        while (TestGame.Get<int>(tutorial, "step") < step)
+        {
+            Tap(game, tutorial);
+        }
+    }
+
+    [Fact]
+    public void TutorialWaitsForTypingAndGoalsAndSavesAtTheLastStep()
+    {
+        using (TestGame game = new TestGame())
+        {
+            game.ToMenu();
+            TutorialManager tutorial = TutorialManager.Instance;
+            game.Host.Click("Play");
+            game.Host.Wait(3.2f);
+            Assert.Equal(1, TestGame.Get<int>(tutorial, "step"));
+            Assert.False(TestGame.Get<bool>(tutorial, "waitingClick4nextStep"));
+            game.Host.Left(1100, 650, 0.05f);
+            Assert.Equal(1, TestGame.Get<int>(tutorial, "step"));
+            Tap(game, tutorial);
+            Assert.Equal(2, TestGame.Get<int>(tutorial, "step"));
+
+            TapTo(game, tutorial, 6);
+            game.Host.Wait(3f);
+            Moon moon = TestGame.Find<Moon>();
+            Star[] stars = Object.FindObjectsOfType<Star>().Where(s => s.IsFree && s.gameObject.activeInHierarchy).ToArray();
+            for (int i = 0; i < 4; i++)
+            {
+                moon.CollectStar(stars[i]);
+            }
+            game.Host.Wait(0.5f);
+            Assert.Equal(6, TestGame.Get<int>(tutorial, "step"));
+            moon.CollectStar(stars[4]);
+            game.Host.Wait(0.1f);
+            Assert.Equal(7, TestGame.Get<int>(tutorial, "step"));
+
+            TapTo(game, tutorial, 13);
+            for (int i = 0; i < 4; i++)
+            {
+                ScoreManager.Instance.UpdateScore(ScoreType.MinionCount);
+            }
+            game.Host.Wait(0.5f);
+            Assert.Equal(13, TestGame.Get<int>(tutorial, "step"));
+            ScoreManager.Instance.UpdateScore(ScoreType.MinionCount);
+            game.Host.Wait(0.1f);
+            Assert.Equal(14, TestGame.Get<int>(tutorial, "step"));
+
+            TapTo(game, tutorial, 16);
+            Assert.Equal(0, PlayerPrefs.GetInt("TutorialDone"));
+            TapTo(game, tutorial, 17);
+            Assert.Equal(1, PlayerPrefs.GetInt("TutorialDone"));
+            Assert.Equal(GameState.InTutorial, GameManager.Instance.state);
+            Tap(game, tutorial);
+            Assert.Equal(GameState.InGame, GameManager.Instance.state);
+
+            tutorial.ReplayTutorial();
+            Assert.Equal(0, PlayerPrefs.GetInt("TutorialDone"));
+            Assert.Equal(GameState.InTutorial, GameManager.Instance.state);
+            Assert.Equal(1, TestGame.Get<int>(tutorial, "step"));
+        }
+    }
+
+    private static int Lines(TestGame game, string text)
+    {
+        return game.Output.Split('\n').Count(l => l.Contains(text));
+    }
+
+    [Fact]
+    public void SilentSignInFailureAsksConsentUntilRefused()
+    {
+        using (TestGame game = new TestGame(o => o.signInRefused = true))
+        {
+            game.ToMenu();
+            SocialManager social = SocialManager.Instance;
+            PlayerPrefs.DeleteKey("SignInRefused");
+            int asked = Lines(game, "[PlayGames] sign-in:");
+            social.SilentSignInCallback(false);
+            Assert.Equal(asked + 1, Lines(game, "[PlayGames] sign-in:"));
+            Assert.Equal(1, PlayerPrefs.GetInt("SignInRefused"));
+            social.SilentSignInCallback(false);
+            Assert.Equal(asked + 1, Lines(game, "[PlayGames] sign-in:"));
+
+            // Asked for by the player, so consent is tried even after a refusal.
+            game.Host.Click("Achievements");
+            Assert.Equal(asked + 2, Lines(game, "[PlayGames] sign-in:"));
+            PlayGamesPlatform.SignInAnswer = true;
+            game.Host.Click("Achievements");
+            Assert.Equal(0, PlayerPrefs.GetInt("SignInRefused"));
+            game.Host.Click("Achievements");
+            Assert.Equal(1, Lines(game, "[PlayGames] achievements UI:"));
+        }
+    }
+
+    [Fact]
+    public void TextsFallBackToEnglishButKeepEmptyEntries()
+    {
+        using (TestGame game = new TestGame(o => o.language = SystemLanguage.Italian))
+        {
+            Assert.Equal("", LanguageStrings.Instance.MinionsKilled);
+            Assert.Equal("http://en.gamestudio.example/", LanguageStrings.Instance.ValletroURL);
+            Assert.Equal("Boss eliminati", LanguageStrings.Instance.BossesKilled);
+        }
+    }
+
+    [Fact]
+    public void GameOverShowsMinutesOnlyAndSendsProgress()
+    {
+        using (TestGame game = new TestGame())
+        {
+            game.ToMenu();
+            PlayerPrefs.SetInt("MinionBestScore", 1500);
+            // A round without spawners, so nothing ends it early.
+            GameManager.Instance.SetGameState(GameState.InGame);
+            // Fast-forward about an hour of play with the clock and physics step scaled alike.
+            Time.timeScale = 200f;
+            Time.fixedDeltaTime = 4f;
+            game.Host.Wait(18.6f);
+            Time.timeScale = 1f;
+            Time.fixedDeltaTime = 0.02f;
+            ScoreManager.Instance.UpdateScore(ScoreType.BossCount);
+            ScoreManager.Instance.UpdateScore(ScoreType.BossCount);
+            GameManager.Instance.StopGame();
+            game.Host.Wait(1f);
+
+            int seconds = ScoreManager.Instance.GetCurrentScoreType(ScoreType.TimeCount);
+            Assert.InRange(seconds, 3600, 3900);
+            string shown = string.Format("{0:D2}:{1:D2}", seconds % 3600 / 60, seconds % 60);
+            Assert.Equal(shown, TestGame.Get<UnityEngine.UI.Text>(TestGame.Find<GameOverScreen>(), "timeCounterText").text);
+            IDictionary<string, double> progress = PlayGamesPlatform.Instance.AchievementProgress;
+            Assert.Equal(30, progress["ACHIEVEMENT_ID_MINIONS_5000"], 3);
+            Assert.Equal(50, progress["ACHIEVEMENT_ID_MINIONS_3000"], 3);
+            Assert.Equal(300, progress["ACHIEVEMENT_ID_MINIONS_500"], 3);
+            Assert.Equal(4, progress["ACHIEVEMENT_ID_BOSSES_50"], 3);
+            Assert.Equal(66.667, progress["ACHIEVEMENT_ID_BOSSES_3_IN_RUN"], 2);
+        }
+    }
+
+    [Fact]
+    public void CursorListsEnemiesOnSightAndIgnoresHandledOrPausedClicks()
+    {
+        using (TestGame game = new TestGame())
+        {
+            game.ToMenu().SkipTutorial();
+            game.Host.Click("Play");
+            game.Host.Wait(3.5f);
+            Cursor cursor = Cursor.Instance;
+            Moon moon = TestGame.Find<Moon>();
+            List<Enemy> sight = TestGame.Get<List<Enemy>>(cursor, "enemiesOnSight");
+            Vector3 aim = Camera.main.WorldToScreenPoint(new Vector3(-1.5f, 3f, 0f));
+            game.Host.Left(aim.x, aim.y, 0.05f);
+            game.Host.Wait(5f);
+            Assert.NotEmpty(sight);
+
+            Star star = Object.FindObjectsOfType<Star>().First(s => s.IsFree && s.gameObject.activeInHierarchy);
+            Vector3 point = Camera.main.WorldToScreenPoint(star.transform.position);
+            cursor.Pause(true);
+            game.Host.Right(point.x, point.y);
+            game.Host.Wait(1f);
+            Assert.Empty(moon.collectedStars);
+            cursor.Pause(false);
+            game.Host.Right(point.x, point.y);
+            game.Host.Wait(1f);
+            Assert.Equal(3, moon.collectedStars.Count);
+
+            // The first frame shoots at the clicked point, the held frames at the enemies on sight.
+            game.Host.Left(aim.x, aim.y, 1.5f);
+            Assert.Empty(moon.collectedStars);
+            Assert.Equal(3, ScoreManager.Instance.GetCurrentScoreType(ScoreType.MinionCount));
+            // The killed are dropped from the sight.
+            Assert.Empty(sight);
+
+            Engine.SetMouseButton(0, true);
+            cursor.AlreadyProcessedClick();
+            Assert.False(cursor.CheckSingleClick());
+            Assert.True(cursor.CheckSingleClick());
+            Engine.SetMouseButton(0, false);
+        }
+    }
+
+    [Fact]
+    public void ShareChecksTheApiLevelAndSharesOnceAtATime()
+    {
+        using (TestGame game = new TestGame())
+        {
+            game.ToMenu().SkipTutorial();
+            ShareImageCanvas share = TestGame.Find<ShareImageCanvas>();
+            Engine.OperatingSystem = "Android OS 7.0 / API-24 (NRD90M/1234)";
+            Assert.True(share.IsAndroid7());
+            Engine.OperatingSystem = "Android OS 6.0 / API-23 (MRA58K/1234)";
+            Assert.False(share.IsAndroid7());
+            Engine.OperatingSystem = "Linux 6.1 64bit";
+            Assert.False(share.IsAndroid7());
+
+            game.Host.Click("Play");
+            game.Host.Wait(3.5f);
+            game.Host.Click("Pause");
+            game.Host.Click("Stop");
+            GameObject show = TestGame.Get<GameObject>(share, "ShowOnScreenshot");
+            GameObject hide = TestGame.Get<GameObject>(share, "HideOnScreenshot");
+            game.Host.Click("Share");
+            Assert.True(show.activeSelf);
+            Assert.False(hide.activeSelf);
+            // The button hides with the rest while the picture is taken, so the second press is a call.
+            share.ButtonShare();
+            Assert.False(show.activeSelf);
+            Assert.True(hide.activeSelf);
+            game.Host.Wait(0.5f);
+            Assert.Single(MobileNativeShare.Shared);
+            Assert.Single(Directory.GetFiles(game.Options.dataFolder, "*.png"));
+        }
+    }
+}
