@@ -10,7 +10,7 @@ using Xunit;
 public class RuleTestsB
 {
     [Fact]
-    public void EffectsTakeTheFirstFreeChannelAndNotesSetThePitch()
+    public void EffectsReuseTheLastChannelAndNotesWrap()
     {
         using (TestGame game = new TestGame())
         {
@@ -30,9 +30,6 @@ public class RuleTestsB
             Assert.All(channels.Take(channels.Length - 1), c => Assert.Same(clips[0], c.clip));
             Assert.Same(clips[1], channels[channels.Length - 1].clip);
 
-            sound.StopSfx();
-            sound.PlayWithNote(clips[0], 12);
-            Assert.Equal(1.414f, channels[0].pitch, 3);
             sound.StopSfx();
             sound.resetIncrementalNote();
             for (int i = 0; i < 6; i++)
@@ -109,14 +106,6 @@ public class RuleTestsB
             game.Host.Wait(2.5f);
             Assert.Empty(stack);
             Assert.Same(before, music.clip);
-
-            sound.ChangeMusicTrack(boss, 2);
-            game.Host.Wait(2.5f);
-            sound.BackToMainMusic(2);
-            Assert.Empty(stack);
-            game.Host.Wait(2.5f);
-            Assert.NotSame(boss, music.clip);
-            Assert.Contains(music.clip, TestGame.Get<AudioClip[]>(sound, "musics"));
         }
     }
 

@@ -32,13 +32,10 @@ namespace UnityEngine
         private float pitch_ = 1f;
         // Play state is [NonSerialized] so Instantiate does not copy it.
         [NonSerialized] private bool playing;
-        [NonSerialized] private bool paused;
         [NonSerialized] private float position;      // clip seconds played at syncTime
         [NonSerialized] private float syncTime;      // Time.realtimeSinceStartup of the last sync
-        [NonSerialized] private float oneShotEnd = float.NegativeInfinity;
 
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
 
         public AudioClip clip
@@ -48,7 +45,6 @@ namespace UnityEngine
             {
                 clip_ = value;
                 playing = false;
-                paused = false;
                 position = 0f;
             }
         }
@@ -69,34 +65,11 @@ namespace UnityEngine
             }
         }
 
-        // Playback position in the clip, in seconds.
-        public float time
-        {
-            get
-            {
-                Sync();
-                if (clip_ == null || clip_.length <= 0f)
-                {
-                    return 0f;
-                }
-                return loop ? position % clip_.length : Mathf.Min(position, clip_.length);
-            }
-            set
-            {
-                Sync();
-                position = Mathf.Max(0f, value);
-            }
-        }
-
         public bool isPlaying
         {
             get
             {
-                if (Time.realtimeSinceStartup < oneShotEnd)
-                {
-                    return true;
-                }
-                if (clip_ == null || !playing || paused)
+                if (clip_ == null || !playing)
                 {
                     return false;
                 }
@@ -108,7 +81,7 @@ namespace UnityEngine
         private void Sync()
         {
             float now = Time.realtimeSinceStartup;
-            if (playing && !paused)
+            if (playing)
             {
                 position += (now - syncTime) * Mathf.Abs(pitch_);
             }
@@ -124,7 +97,6 @@ namespace UnityEngine
                 return;
             }
             playing = true;
-            paused = false;
             position = 0f;
             syncTime = Time.realtimeSinceStartup;
         }
@@ -132,32 +104,7 @@ namespace UnityEngine
         public void Stop()
         {
             playing = false;
-            paused = false;
             position = 0f;
-            oneShotEnd = float.NegativeInfinity;
-        }
-
-        public void Pause()
-        {
-            Sync();
-            paused = true;
-        }
-
-        public void UnPause()
-        {
-            Sync();
-            paused = false;
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
-            if (clip == null || !isActiveAndEnabled)
-            {
-                return;
-            }
-            float p = Mathf.Abs(pitch_);
-            float end = p > 0f ? Time.realtimeSinceStartup + clip.length / p : float.PositiveInfinity;
-            oneShotEnd = Mathf.Max(oneShotEnd, end);
         }
     }
 }

@@ -7,11 +7,8 @@ namespace UnityEngine
     {
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
 
         public float aspect => Screen.height > 0 ? (float)Screen.width / Screen.height : 1f;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         // The first active, enabled Camera on a GameObject tagged "MainCamera".
         public static Camera main

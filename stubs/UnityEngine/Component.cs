@@ -37,16 +37,6 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return owner.GetComponentInChildren<T>(includeInactive);
@@ -60,11 +50,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             return owner.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.SendMessage(methodName, value, options);
         }
     }
 
@@ -104,11 +89,6 @@ namespace UnityEngine
             Engine.StopCoroutines(this, c => c == routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Engine.StopCoroutines(this, c => c.Runs(routine));
-        }
-
         public void StopAllCoroutines()
         {
             Engine.StopCoroutines(this, c => true);
@@ -124,24 +104,9 @@ namespace UnityEngine
             Engine.AddInvoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            Engine.CancelInvokes(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             Engine.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

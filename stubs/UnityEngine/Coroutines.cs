@@ -27,70 +27,6 @@ namespace UnityEngine
     {
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current
-        {
-            get { return null; }
-        }
-
-        public bool MoveNext()
-        {
-            return keepWaiting;
-        }
-
-        public void Reset()
-        {
-        }
-    }
-
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private readonly float until;
-
-        public WaitForSecondsRealtime(float seconds)
-        {
-            until = Time.realtimeSinceStartup + seconds;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return Time.realtimeSinceStartup < until; }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return predicate(); }
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         internal string sceneName;
@@ -126,11 +62,6 @@ namespace UnityEngine
             stack.Push(routine);
         }
 
-        internal bool Runs(IEnumerator routine)
-        {
-            return stack.Contains(routine);
-        }
-
         internal void Stop()
         {
             done = true;
@@ -160,11 +91,7 @@ namespace UnityEngine
                     {
                         return c.done;
                     }
-                    if (waitingOn is AsyncOperation op)
-                    {
-                        return op.isDone;
-                    }
-                    return !((CustomYieldInstruction)waitingOn).keepWaiting;
+                    return ((AsyncOperation)waitingOn).isDone;
                 default:
                     return false;
             }
@@ -197,7 +124,7 @@ namespace UnityEngine
                     continue;
                 }
                 object current = top.Current;
-                if (current is IEnumerator nested && !(current is CustomYieldInstruction))
+                if (current is IEnumerator nested)
                 {
                     stack.Push(nested);
                     continue;
@@ -224,7 +151,6 @@ namespace UnityEngine
                     break;
                 case Coroutine _:
                 case AsyncOperation _:
-                case CustomYieldInstruction _:
                     wait = Wait.Other;
                     waitingOn = current;
                     break;

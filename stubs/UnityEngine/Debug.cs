@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Debug: log lines go to Engine's output.
-using System;
-
 namespace UnityEngine
 {
     public static class Debug
@@ -8,11 +6,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Engine.Print("[Log] " + message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
         }
 
         public static void LogWarning(object message)
@@ -23,11 +16,6 @@ namespace UnityEngine
         public static void LogError(object message)
         {
             Engine.Print("[Error] " + message);
-        }
-
-        public static void LogException(Exception exception)
-        {
-            Engine.ReportException(exception);
         }
     }
 }

@@ -151,7 +151,6 @@ namespace UnityEngine
         public static void Frame()
         {
             float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
-            Time.unscaledFrameDelta = dt;
             Time.unscaledTime += dt;
             Time.frameDelta = dt * Time.timeScale;
             Time.frameTime += Time.frameDelta;
@@ -521,11 +520,6 @@ namespace UnityEngine
             }
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(e => !e.cancelled && ReferenceEquals(e.owner, owner) && e.method == method);
-        }
-
         private static void RunInvokes()
         {
             foreach (InvokeEntry e in invokes.Where(e => !e.cancelled && e.at <= Time.time).OrderBy(e => e.at).ToArray())
@@ -630,9 +624,9 @@ namespace UnityEngine
             }
         }
 
-        internal static AsyncOperation RequestLoad(string name, bool now)
+        internal static AsyncOperation RequestLoad(string name)
         {
-            AsyncOperation op = new AsyncOperation { sceneName = name, progress = now ? 0.9f : 0f };
+            AsyncOperation op = new AsyncOperation { sceneName = name };
             loads.Add(op);
             return op;
         }

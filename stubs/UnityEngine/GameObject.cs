@@ -22,10 +22,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name, params Type[] componentTypes)
         {
             this.name = name;
@@ -41,11 +37,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return ownTransform; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -181,11 +172,6 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

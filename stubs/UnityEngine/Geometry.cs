@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's small geometry types: Rect, Ray, RaycastHit and LayerMask (built-in layer names only).
+// Stand-in for UnityEngine's small geometry types: Rect, Ray, RaycastHit and LayerMask.
 using System;
 using System.Globalization;
 
@@ -19,16 +19,6 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-
-        public float xMin => x;
-        public float yMin => y;
-        public float xMax => x + width;
-        public float yMax => y + height;
-        public Vector2 position => new Vector2(x, y);
-        public Vector2 size => new Vector2(width, height);
-        public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
-
-        public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 
         public override string ToString()
         {
@@ -60,8 +50,6 @@ namespace UnityEngine
             set { m_Direction = value.normalized; }
         }
 
-        public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
-
         public override string ToString() => "Origin: " + m_Origin + ", Dir: " + m_Direction;
     }
 
@@ -72,7 +60,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
     }
 
     [Serializable]
@@ -80,56 +67,12 @@ namespace UnityEngine
     {
         private int m_Mask;
 
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
         public static implicit operator int(LayerMask mask) => mask.m_Mask;
 
         public static implicit operator LayerMask(int intVal)
         {
             LayerMask mask = default;
             mask.m_Mask = intVal;
-            return mask;
-        }
-
-        // Unity's built-in layers; user layers (8..31) have no names in this stand-in.
-        private static readonly string[] builtInNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
-
-        public static int NameToLayer(string layerName)
-        {
-            for (int i = 0; i < builtInNames.Length; i++)
-            {
-                if (builtInNames[i] != null && builtInNames[i] == layerName)
-                {
-                    return i;
-                }
-            }
-            return -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < builtInNames.Length && builtInNames[layer] != null ? builtInNames[layer] : string.Empty;
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            if (layerNames == null)
-            {
-                throw new ArgumentNullException(nameof(layerNames));
-            }
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1)
-                {
-                    mask |= 1 << layer;
-                }
-            }
             return mask;
         }
     }

@@ -67,16 +67,6 @@ namespace UnityEngine
             return keysThisFrame.Contains(key);
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return keysThisFrame.Contains(key);
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return false;
-        }
-
         public static int touchCount
         {
             get { return frameTouches.Length; }
@@ -85,11 +75,6 @@ namespace UnityEngine
         public static Touch GetTouch(int index)
         {
             return frameTouches[index];
-        }
-
-        public static Touch[] touches
-        {
-            get { return (Touch[])frameTouches.Clone(); }
         }
 
         internal static void SetMouseButton(int button, bool down)

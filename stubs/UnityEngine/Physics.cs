@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's physics: sphere colliders only, simple rigidbody integration, sphere/ray casts and trigger messages (no collisions).
+// Stand-in for UnityEngine's physics: sphere colliders only, simple rigidbody integration, sphere casts and trigger messages (no collisions).
 using System;
 using System.Collections.Generic;
 
@@ -55,27 +55,6 @@ namespace UnityEngine
         [NonSerialized] private Vector3 pendingVelocityChange;
         [NonSerialized] private Vector3 pendingAngularAcceleration;
         [NonSerialized] private Vector3 pendingAngularVelocityChange;
-        [NonSerialized] private bool hasPendingPosition;
-        [NonSerialized] private Vector3 pendingPosition;
-
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public Quaternion rotation
-        {
-            get { return transform.rotation; }
-            set { transform.rotation = value; }
-        }
-
-        // Takes effect at the next physics step.
-        public void MovePosition(Vector3 position)
-        {
-            pendingPosition = position;
-            hasPendingPosition = true;
-        }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -87,8 +66,6 @@ namespace UnityEngine
                 case ForceMode.VelocityChange: pendingVelocityChange += force; break;
             }
         }
-
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
 
         // Torque uses a unit inertia scaled by mass (no inertia tensor in this stand-in).
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
@@ -121,11 +98,6 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            if (hasPendingPosition)
-            {
-                transform.position = pendingPosition;
-                hasPendingPosition = false;
-            }
             if (isKinematic)
             {
                 ClearPending();
@@ -159,10 +131,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2;
-        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
-
         private struct TriggerPair
         {
             public SphereCollider a;
@@ -171,32 +139,14 @@ namespace UnityEngine
 
         private static List<TriggerPair> touching = new List<TriggerPair>();
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Cast(origin, 0f, direction, out hitInfo, maxDistance, layerMask);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Cast(origin, 0f, direction, out _, maxDistance, layerMask);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Cast(ray.origin, 0f, ray.direction, out hitInfo, maxDistance, layerMask);
-        }
-
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        // The default mask is Unity's DefaultRaycastLayers: every layer but 2 (Ignore Raycast).
+        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = ~(1 << 2))
         {
             return Cast(origin, radius, direction, out hitInfo, maxDistance, layerMask);
         }
 
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Cast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask);
-        }
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
+        // The default mask is Unity's AllLayers.
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0)
         {
             List<Collider> result = new List<Collider>();
             foreach (SphereCollider c in LiveColliders())

@@ -41,9 +41,6 @@ namespace UnityEngine
             return point + t * rotation.w + Vector3.Cross(u, t);
         }
 
-        public static bool operator ==(Quaternion lhs, Quaternion rhs) => IsEqualUsingDot(Dot(lhs, rhs));
-        public static bool operator !=(Quaternion lhs, Quaternion rhs) => !(lhs == rhs);
-
         private static bool IsEqualUsingDot(float dot) => dot > 1f - kEpsilon;
 
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
@@ -73,53 +70,6 @@ namespace UnityEngine
         }
 
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
-
-        public Vector3 eulerAngles
-        {
-            get { return ToEuler(Normalize(this)); }
-            set { this = Euler(value); }
-        }
-
-        private static Vector3 ToEuler(Quaternion q)
-        {
-            // Rotation matrix R = Ry * Rx * Rz; entries as named below (row, column).
-            float m02 = 2f * (q.x * q.z + q.y * q.w);
-            float m22 = 1f - 2f * (q.x * q.x + q.y * q.y);
-            float m12 = 2f * (q.y * q.z - q.x * q.w);
-            float m10 = 2f * (q.x * q.y + q.z * q.w);
-            float m11 = 1f - 2f * (q.x * q.x + q.z * q.z);
-            float m00 = 1f - 2f * (q.y * q.y + q.z * q.z);
-            float m20 = 2f * (q.x * q.z - q.y * q.w);
-
-            double cosX = Math.Sqrt(m10 * m10 + m11 * m11);
-            double ex = Math.Atan2(-m12, cosX);
-            double ey;
-            double ez;
-            if (cosX > 1e-6)
-            {
-                ey = Math.Atan2(m02, m22);
-                ez = Math.Atan2(m10, m11);
-            }
-            else
-            {
-                // Gimbal lock: put the whole remaining turn into y.
-                ey = Math.Atan2(-m20, m00);
-                ez = 0.0;
-            }
-            return new Vector3(WrapDegrees(ex), WrapDegrees(ey), WrapDegrees(ez));
-        }
-
-        private static float WrapDegrees(double radians)
-        {
-            float d = (float)(radians * (180.0 / Math.PI));
-            d %= 360f;
-            if (d < 0f)
-            {
-                d += 360f;
-            }
-            // Also turns -0 into 0.
-            return d >= 360f || d == 0f ? 0f : d;
-        }
 
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
@@ -217,59 +167,6 @@ namespace UnityEngine
                 return identity;
             }
             return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
-        }
-
-        public void Normalize()
-        {
-            this = Normalize(this);
-        }
-
-        public Quaternion normalized => Normalize(this);
-
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            if (Dot(a, b) < 0f)
-            {
-                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-            }
-            return Normalize(new Quaternion(
-                a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
-
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            a = Normalize(a);
-            b = Normalize(b);
-            float dot = Dot(a, b);
-            if (dot < 0f)
-            {
-                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-                dot = -dot;
-            }
-            if (dot > 0.9995f)
-            {
-                return LerpUnclamped(a, b, t);
-            }
-            double theta = Math.Acos(Math.Min(dot, 1f));
-            double sinTheta = Math.Sin(theta);
-            float wa = (float)(Math.Sin((1 - t) * theta) / sinTheta);
-            float wb = (float)(Math.Sin(t * theta) / sinTheta);
-            return Normalize(new Quaternion(
-                wa * a.x + wb * b.x, wa * a.y + wb * b.y, wa * a.z + wb * b.z, wa * a.w + wb * b.w));
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0f)
-            {
-                return to;
-            }
-            return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
         }
 
         public bool Equals(Quaternion other) => x == other.x && y == other.y && z == other.z && w == other.w;

@@ -28,50 +28,5 @@ namespace UnityEngine
             // Reversed bounds: Unity returns a value in (maxExclusive, minInclusive].
             return generator.Next(maxExclusive + 1, minInclusive + 1);
         }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f)
-                    {
-                        return v;
-                    }
-                }
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 v = insideUnitSphere;
-                    if (v.sqrMagnitude > 1e-6f)
-                    {
-                        return v.normalized;
-                    }
-                }
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f)
-                    {
-                        return v;
-                    }
-                }
-            }
-        }
     }
 }

@@ -11,8 +11,6 @@ namespace UnityEngine
         private Material material_;
         [NonSerialized] private bool instanced;
 
-        public bool enabled { get; set; } = true;
-
         // Like Unity: the first read makes a private copy of the shared material.
         public Material material
         {
@@ -31,16 +29,6 @@ namespace UnityEngine
                 instanced = true;
             }
         }
-
-        public Material sharedMaterial
-        {
-            get { return material_; }
-            set
-            {
-                material_ = value;
-                instanced = false;
-            }
-        }
     }
 
     public class MeshRenderer : Renderer
@@ -50,7 +38,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Color color { get; set; } = Color.white;
-        public Sprite sprite { get; set; }
     }
 
     public class Material : Object
@@ -96,8 +83,6 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
 
     public enum TextureFormat
@@ -123,18 +108,6 @@ namespace UnityEngine
             h = height;
             format = textureFormat;
             pixels = new Color[width * height];
-        }
-
-        public override int width
-        {
-            get { return w; }
-            set { throw new InvalidOperationException("Can't set the width of a Texture2D."); }
-        }
-
-        public override int height
-        {
-            get { return h; }
-            set { throw new InvalidOperationException("Can't set the height of a Texture2D."); }
         }
 
         public TextureFormat format { get; }
@@ -165,31 +138,6 @@ namespace UnityEngine
 
         public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false)
         {
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && x < w && y >= 0 && y < h)
-            {
-                pixels[y * w + x] = color;
-            }
-        }
-
-        // Out-of-range coordinates repeat (the default wrap mode).
-        public Color GetPixel(int x, int y)
-        {
-            if (w == 0 || h == 0)
-            {
-                return Color.clear;
-            }
-            x = ((x % w) + w) % w;
-            y = ((y % h) + h) % h;
-            Color c = pixels[y * w + x];
-            if (!HasAlpha)
-            {
-                c.a = 1f;
-            }
-            return c;
         }
 
         // PNG, 8 bits per channel: RGB for RGB24, RGBA otherwise. Rows go top (y = height - 1) to bottom.
@@ -289,15 +237,10 @@ namespace UnityEngine
         }
     }
 
-    public class Sprite : Object
-    {
-    }
-
     public class Light : Behaviour
     {
         public float range { get; set; } = 10f;
         public float intensity { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
     }
 
     // Plays for `duration` seconds of game time after Play, then counts as stopped.
@@ -319,18 +262,11 @@ namespace UnityEngine
             }
             playing = true;
         }
-
-        public void Stop(bool withChildren = true)
-        {
-            playing = false;
-        }
     }
 
-    // Remembers the last trigger, bools and the last played state; no animation is evaluated.
+    // Remembers the last trigger and the last played state; no animation is evaluated.
     public class Animator : Behaviour
     {
-        [NonSerialized] private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
         public float speed { get; set; } = 1f;
 
         // Stand-in extras read by the host and tests.
@@ -342,25 +278,9 @@ namespace UnityEngine
             lastTrigger = name;
         }
 
-        // No state machine consumes triggers here, so there is nothing to clear; lastTrigger is kept.
-        public void ResetTrigger(string name)
-        {
-        }
-
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
             currentState = stateName;
-        }
-
-        public void SetBool(string name, bool value)
-        {
-            bools[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            bool value;
-            return bools.TryGetValue(name, out value) && value;
         }
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         internal static float frameTime;
         internal static float frameDelta;
-        internal static float unscaledFrameDelta;
         internal static bool inFixedStep;
         private static float scale = 1f;
 
@@ -20,11 +19,6 @@ namespace UnityEngine
         }
 
         public static float unscaledTime { get; internal set; }
-
-        public static float unscaledDeltaTime
-        {
-            get { return unscaledFrameDelta; }
-        }
 
         public static float realtimeSinceStartup
         {
@@ -45,7 +39,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            frameTime = frameDelta = unscaledFrameDelta = 0f;
+            frameTime = frameDelta = 0f;
             inFixedStep = false;
             scale = 1f;
             unscaledTime = 0f;

@@ -36,12 +36,6 @@ namespace UnityEngine
             set { localScl = value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRot.eulerAngles; }
-            set { localRot = Quaternion.Euler(value); }
-        }
-
         public Vector3 position
         {
             get { return parentTransform is null ? localPos : parentTransform.TransformPoint(localPos); }
@@ -52,12 +46,6 @@ namespace UnityEngine
         {
             get { return parentTransform is null ? localRot : parentTransform.rotation * localRot; }
             set { localRot = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale
@@ -77,21 +65,10 @@ namespace UnityEngine
             set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
         }
 
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        }
-
         public Transform parent
         {
             get { return parentTransform; }
             set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get { return parentTransform is null ? this : parentTransform.root; }
         }
 
         public int childCount
@@ -102,11 +79,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public Transform Find(string childName)
-        {
-            return children.Find(c => c.name == childName);
         }
 
         public void SetParent(Transform newParent)
@@ -158,18 +130,6 @@ namespace UnityEngine
             return b == 0f ? a : a / b;
         }
 
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; !(t is null); t = t.parentTransform)
-            {
-                if (ReferenceEquals(t, other))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
@@ -180,16 +140,6 @@ namespace UnityEngine
             Vector3 local = Quaternion.Inverse(rotation) * (point - position);
             Vector3 s = lossyScale;
             return new Vector3(Divide(local.x, s.x), Divide(local.y, s.y), Divide(local.z, s.z));
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
         }
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
@@ -217,42 +167,6 @@ namespace UnityEngine
             {
                 rotation = turn * rotation;
             }
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion turn = Quaternion.AngleAxis(angle, axis);
-            position = point + turn * (position - point);
-            rotation = turn * rotation;
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            LookAt(worldPosition, Vector3.up);
-        }
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            Vector3 direction = worldPosition - position;
-            if (direction != Vector3.zero)
-            {
-                rotation = Quaternion.LookRotation(direction, worldUp);
-            }
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
         }
 
         public IEnumerator GetEnumerator()

@@ -22,18 +22,7 @@ namespace UnityEngine.Events
             Calls.Add(call);
         }
 
-        // Removes every registration of the same target and method.
-        protected void RemoveCall(Delegate call)
-        {
-            Calls.RemoveAll(d => d.Equals(call));
-        }
-
-        public void RemoveAllListeners()
-        {
-            Calls.Clear();
-        }
-
-        // A copy, so listeners added or removed during Invoke take effect next time.
+        // A copy, so listeners added during Invoke take effect next time.
         protected Delegate[] GetCalls() => Calls.ToArray();
     }
 
@@ -45,7 +34,6 @@ namespace UnityEngine.Events
         }
 
         public void AddListener(UnityAction call) => AddCall(call);
-        public void RemoveListener(UnityAction call) => RemoveCall(call);
 
         public void Invoke()
         {
@@ -64,32 +52,12 @@ namespace UnityEngine.Events
         }
 
         public void AddListener(UnityAction<T0> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0> call) => RemoveCall(call);
 
         public void Invoke(T0 arg0)
         {
             foreach (Delegate d in GetCalls())
             {
                 ((UnityAction<T0>)d)(arg0);
-            }
-        }
-    }
-
-    [Serializable]
-    public abstract class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public UnityEvent()
-        {
-        }
-
-        public void AddListener(UnityAction<T0, T1> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => RemoveCall(call);
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (Delegate d in GetCalls())
-            {
-                ((UnityAction<T0, T1>)d)(arg0, arg1);
             }
         }
     }

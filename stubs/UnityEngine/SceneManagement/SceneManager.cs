@@ -25,14 +25,9 @@ namespace UnityEngine.SceneManagement
             return Engine.ActiveScene;
         }
 
-        public static void LoadScene(string sceneName)
-        {
-            Engine.RequestLoad(sceneName, true);
-        }
-
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            return Engine.RequestLoad(sceneName, false);
+            return Engine.RequestLoad(sceneName);
         }
 
         internal static void RaiseLoaded(Scene scene)

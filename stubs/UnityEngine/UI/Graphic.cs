@@ -103,14 +103,11 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text { get; set; } = string.Empty;
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
     {
         private float fillAmount_ = 1f;
-
-        public Sprite sprite { get; set; }
 
         public float fillAmount
         {
