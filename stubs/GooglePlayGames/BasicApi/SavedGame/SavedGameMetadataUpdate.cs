@@ -5,39 +5,28 @@ namespace GooglePlayGames.BasicApi.SavedGame
 {
     public class SavedGameMetadataUpdate
     {
-        public bool IsDescriptionUpdated { get; private set; }
         public string UpdatedDescription { get; private set; }
-        public bool IsPlayedTimeUpdated { get; private set; }
-        public TimeSpan? UpdatedPlayedTime { get; private set; }
+        public TimeSpan UpdatedPlayedTime { get; private set; }
 
         public class Builder
         {
-            private bool descriptionUpdated;
-            private string newDescription;
-            private TimeSpan? newPlayedTime;
+            private readonly SavedGameMetadataUpdate update = new SavedGameMetadataUpdate();
 
             public Builder WithUpdatedDescription(string description)
             {
-                descriptionUpdated = true;
-                newDescription = description;
+                update.UpdatedDescription = description;
                 return this;
             }
 
             public Builder WithUpdatedPlayedTime(TimeSpan newPlayedTime)
             {
-                this.newPlayedTime = newPlayedTime;
+                update.UpdatedPlayedTime = newPlayedTime;
                 return this;
             }
 
             public SavedGameMetadataUpdate Build()
             {
-                return new SavedGameMetadataUpdate
-                {
-                    IsDescriptionUpdated = descriptionUpdated,
-                    UpdatedDescription = newDescription,
-                    IsPlayedTimeUpdated = newPlayedTime.HasValue,
-                    UpdatedPlayedTime = newPlayedTime
-                };
+                return update;
             }
         }
     }
