@@ -266,9 +266,8 @@ public class RuleTestsA
             GenerationConfig config = Config("StarSpawner");
             SpawnableObject star = config.getChunk(0).generables[0];
             SpawnableObject minion = Config("EnemySpawner").getChunk(1).generables[0];
-            Generator generator = config.GetComponent<Generator>();
-            Transform first = generator.GetGenerationPoint(GenerationPoint.First);
-            Transform second = generator.GetGenerationPoint(GenerationPoint.Second);
+            Transform first = Point(config, GenerationPoint.First);
+            Transform second = Point(config, GenerationPoint.Second);
 
             SetChunks(config, Chunk(GenerationType.Generable, GenerationPoint.First, 4, 10, star, minion));
             config.Play();
@@ -294,9 +293,8 @@ public class RuleTestsA
         {
             GenerationConfig config = Config("StarSpawner");
             SpawnableObject star = config.getChunk(0).generables[0];
-            Generator generator = config.GetComponent<Generator>();
-            Transform first = generator.GetGenerationPoint(GenerationPoint.First);
-            Transform second = generator.GetGenerationPoint(GenerationPoint.Second);
+            Transform first = Point(config, GenerationPoint.First);
+            Transform second = Point(config, GenerationPoint.Second);
             GenerationChunk repeated = Chunk(GenerationType.Generable, GenerationPoint.Second, 1, 10, star);
             repeated.infinite = true;
 
@@ -318,9 +316,8 @@ public class RuleTestsA
         {
             GenerationConfig config = Config("StarSpawner");
             SpawnableObject star = config.getChunk(0).generables[0];
-            Generator generator = config.GetComponent<Generator>();
-            Transform first = generator.GetGenerationPoint(GenerationPoint.First);
-            Transform second = generator.GetGenerationPoint(GenerationPoint.Second);
+            Transform first = Point(config, GenerationPoint.First);
+            Transform second = Point(config, GenerationPoint.Second);
             GenerationChunk afterFirst = Chunk(GenerationType.Generable, GenerationPoint.First, 1, 10, star);
             GenerationChunk afterSecond = Chunk(GenerationType.Generable, GenerationPoint.Second, 1, 10, star);
             afterFirst.waitForPreviusWave = afterSecond.waitForPreviusWave = true;
@@ -349,8 +346,8 @@ public class RuleTestsA
             GenerationConfig config = Config("StarSpawner");
             SpawnableObject star = config.getChunk(0).generables[0];
             Generator generator = config.GetComponent<Generator>();
-            Transform second = generator.GetGenerationPoint(GenerationPoint.Second);
-            Transform first = generator.GetGenerationPoint(GenerationPoint.First);
+            Transform second = Point(config, GenerationPoint.Second);
+            Transform first = Point(config, GenerationPoint.First);
 
             generator.Generate(star, GenerationPoint.Second, GenerationType.BossGenerable);
             Assert.Equal(second.position, second.GetChild(0).position);
@@ -388,6 +385,11 @@ public class RuleTestsA
     private static GenerationConfig Config(string spawner)
     {
         return GameObject.Find(spawner).GetComponent<GenerationConfig>();
+    }
+
+    private static Transform Point(GenerationConfig config, GenerationPoint point)
+    {
+        return config.GetComponent<Generator>().GetGenerationPoint(point);
     }
 
     private static void SetChunks(GenerationConfig config, params GenerationChunk[] chunks)
