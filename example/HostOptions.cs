@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public sealed class HostOptions
 {
-    public const string Usage = "usage: MoonKidHost [--platform Android] [--lang Spanish] [--data DIR] [--signin refuse] [--debug]";
+    public const string Usage = "usage: Host [--platform Android] [--lang Spanish] [--data DIR] [--signin refuse] [--debug]";
 
     public RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
     public SystemLanguage language = SystemLanguage.English;

@@ -124,9 +124,9 @@ internal sealed partial class MainScene
         Scenes.Set(gameOver, "bossesKilledCounterText", Scenes.Label("BossesKilledCounter", t, "0"));
         Scenes.Set(gameOver, "bossesKilledNewScore", Scenes.Label("BossesKilledNewScore", t, ""));
 
-        // Shown only on the shared picture: the game's name instead of the buttons.
+        // Shown only on the shared picture instead of the buttons: a blank placeholder for the title art.
         GameObject show = Scenes.Obj("ShowOnScreenshot", t);
-        Scenes.Label("ShareTitle", show.transform, "MoonKid");
+        Scenes.Label("ShareTitle", show.transform, "");
         GameObject hide = Scenes.Obj("HideOnScreenshot", t);
         Transform h = hide.transform;
         Scenes.Set(gameOver, "ShowOnScreenshot", show);

@@ -19,7 +19,7 @@ public sealed class TestGame : IDisposable
 
     public TestGame(Action<HostOptions> configure = null)
     {
-        Options = new HostOptions { dataFolder = Path.Combine(Path.GetTempPath(), "moonkid-test-" + Guid.NewGuid().ToString("N")) };
+        Options = new HostOptions { dataFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")) };
         configure?.Invoke(Options);
         Engine.Output = Log;
         Host = Host.Start(Options);
