@@ -331,4 +331,88 @@ public class RuleTestsB
             Assert.Single(Directory.GetFiles(game.Options.dataFolder, "*.png"));
         }
     }
+    [Fact]
+    public void KidHasThreeDashesGetsThemBackFallsBackAndIsBlocked()
+    {
+        using (TestGame game = new TestGame().ToMenu().SkipTutorial())
+        {
+            Player kid = TestGame.Find<Player>();
+            FauxGravityBody body = kid.GetComponent<FauxGravityBody>();
+            Vector3 ground = kid.transform.position;
+            SpawnableObject starPrefab = GameObject.Find("StarSpawner").GetComponent<GenerationConfig>().getChunk(0).generables[0];
+
+            // Blocked in the menu: no dash, no star.
+            kid.DashToPosition(ground + new Vector3(0f, 1f, 0f));
+            game.Host.Wait(0.2f);
+            Assert.Equal(ground, kid.transform.position);
+            Star star = (Star)SpawnableObjectPool.Instance.GetObjectInstance(starPrefab);
+            star.transform.position = ground;
+            game.Host.Wait(0.1f);
+            Assert.True(star.IsFree);
+
+            game.Host.Click("Play");
+            game.Host.Wait(3.5f);
+            Assert.Equal(GameState.InGame, GameManager.Instance.state);
+            Star.RemoveAll();
+            foreach (float x in new[] { -0.8f, 0f, 0.8f })
+            {
+                kid.DashToPosition(new Vector3(x, kid.transform.position.y + 0.6f, 0f));
+                game.Host.Wait(0.15f);
+            }
+            Assert.False(body.Grounded);
+            Assert.True(kid.timeFlying > 0.3f);
+            float height = kid.transform.position.y;
+            kid.DashToPosition(new Vector3(0f, 3f, 0f));
+            game.Host.Wait(0.2f);
+            Assert.True(kid.transform.position.y < height);
+
+            // A collected star gives one back.
+            star = (Star)SpawnableObjectPool.Instance.GetObjectInstance(starPrefab);
+            star.transform.position = kid.transform.position;
+            game.Host.Wait(0.05f);
+            Assert.False(star.IsFree);
+            height = kid.transform.position.y;
+            kid.DashToPosition(new Vector3(0f, 3f, 0f));
+            game.Host.Wait(0.1f);
+            Assert.True(kid.transform.position.y > height);
+
+            // Pulled back to the planet; landing gives one back.
+            for (int i = 0; i < 40 && !body.Grounded; i++)
+            {
+                game.Host.Wait(0.1f);
+            }
+            Assert.True(body.Grounded);
+            Assert.Equal(0f, kid.timeFlying);
+            kid.DashToPosition(ground + new Vector3(0f, 1.5f, 0f));
+            game.Host.Wait(0.1f);
+            Assert.True(kid.transform.position.y > ground.y + 0.3f);
+        }
+    }
+    [Fact]
+    public void BossCountsAsABossAndGameOverStopsMurkiesAndSpawners()
+    {
+        using (TestGame game = new TestGame().ToMenu().SkipTutorial())
+        {
+            game.Host.Click("Play");
+            game.Host.Wait(6.5f);
+            Enemy boss = (Enemy)SpawnableObjectPool.Instance.GetObjectInstance(GameObject.Find("EnemySpawner").GetComponent<GenerationConfig>().getChunk(3).generables[0]);
+            ScoreManager score = ScoreManager.Instance;
+            int minions = score.GetCurrentScoreType(ScoreType.MinionCount);
+            for (int i = 0; i < 5; i++)
+            {
+                boss.Hit();
+            }
+            Assert.Equal(1, score.GetCurrentScoreType(ScoreType.BossCount));
+            Assert.Equal(minions, score.GetCurrentScoreType(ScoreType.MinionCount));
+
+            game.Host.Click("Pause");
+            game.Host.Click("Stop");
+            Enemy[] murkies = Object.FindObjectsOfType<Enemy>().Where(e => e.IsAvailable()).ToArray();
+            Vector3[] places = murkies.Select(e => e.transform.position).ToArray();
+            Assert.NotEmpty(murkies);
+            game.Host.Wait(5f);
+            Assert.Equal(places, murkies.Select(e => e.transform.position).ToArray());
+            Assert.Equal(murkies.Length, Object.FindObjectsOfType<Enemy>().Count(e => e.IsAvailable()));
+        }
+    }
 }
