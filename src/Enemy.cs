@@ -12,6 +12,8 @@ public class Enemy : SpawnableObject
     [SerializeField] private float damage = 1f;
     [SerializeField] private float shotsPerSecond = 1f;
     [SerializeField] private bool isBoss;
+    // Seconds the music takes to fade to and from the boss music; the fades divide by it.
+    [SerializeField] private float musicFadeTime = 2f;
 
     private Moon moon;
     private int lives;
@@ -23,6 +25,14 @@ public class Enemy : SpawnableObject
     void Awake()
     {
         moon = GameObject.FindGameObjectWithTag("Moon").GetComponent<Moon>();
+    }
+
+    // Runs once each time it appears (Initialize runs twice). A null clip keeps the current music
+    // through the fade, then the boss music plays.
+    void OnEnable()
+    {
+        if (isBoss)
+            SoundManager.Instance.ChangeMusicTrack(null, musicFadeTime);
     }
 
     void Update()
@@ -60,6 +70,8 @@ public class Enemy : SpawnableObject
             alive = false;
             ScoreManager.Instance.UpdateScore(isBoss ? ScoreType.BossCount : ScoreType.MinionCount);
             Cursor.Instance.NotifyDead(this);
+            if (isBoss)
+                SoundManager.Instance.BackToPrevMusic(musicFadeTime);
             Remove();
         }
     }

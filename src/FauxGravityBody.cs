@@ -11,14 +11,12 @@ public class FauxGravityBody : MonoBehaviour
     [SerializeField] private float attractionRange = 8f;
 
     // Bodies this close above the surface still count as standing on it.
-    private const float SurfaceTolerance = 0.01f;
+    [SerializeField] private float surfaceTolerance = 0.01f;
 
     private Transform planet;
     private SphereCollider planetCollider;
     private Rigidbody body;
     private SphereCollider ownCollider;
-    // Used only when there is no Rigidbody and the transform is moved by hand.
-    private Vector3 velocity;
 
     public bool Grounded { get; private set; }
 
@@ -47,17 +45,17 @@ public class FauxGravityBody : MonoBehaviour
 
         float surface = WorldRadius(planetCollider) + WorldRadius(ownCollider);
 
-        if (distance <= surface + SurfaceTolerance)
+        if (distance <= surface + surfaceTolerance)
         {
             // On or inside the planet: put it on the surface and keep only the outward motion.
             Vector3 onSurface = planet.position + away * surface;
             onSurface.z = position.z;
             transform.position = onSurface;
 
-            Vector3 v = GetVelocity();
+            Vector3 v = body.velocity;
             float inward = Vector3.Dot(v, away);
             if (inward < 0f)
-                SetVelocity(v - away * inward);
+                body.velocity = v - away * inward;
 
             Grounded = true;
         }
@@ -65,35 +63,10 @@ public class FauxGravityBody : MonoBehaviour
         {
             Grounded = false;
             if (infinityAtraction || distance <= attractionRange)
-            {
-                if (body != null)
-                {
-                    body.AddForce(-away * gravity, ForceMode.Acceleration);
-                }
-                else
-                {
-                    velocity += -away * gravity * Time.deltaTime;
-                }
-            }
+                body.AddForce(-away * gravity, ForceMode.Acceleration);
         }
 
-        if (body == null)
-            transform.position += velocity * Time.deltaTime;
-
         transform.rotation = Quaternion.FromToRotation(transform.up, away) * transform.rotation;
-    }
-
-    private Vector3 GetVelocity()
-    {
-        return body != null ? body.velocity : velocity;
-    }
-
-    private void SetVelocity(Vector3 v)
-    {
-        if (body != null)
-            body.velocity = v;
-        else
-            velocity = v;
     }
 
     // A sphere collider's world radius uses the largest axis of the object's scale.

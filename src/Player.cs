@@ -16,7 +16,7 @@ public class Player : MonoBehaviour
     public float timeFlying;
 
     // A dash ends when the target is this close.
-    private const float ArriveDistance = 0.1f;
+    [SerializeField] private float arriveDistance = 0.1f;
 
     private Rigidbody body;
     private FauxGravityBody gravityBody;
@@ -60,7 +60,7 @@ public class Player : MonoBehaviour
 
         Vector3 toTarget = dashTarget - transform.position;
         // One fixed step covers dashSpeed * deltaTime, so a closer target counts as reached.
-        bool arrived = toTarget.magnitude <= Mathf.Max(ArriveDistance, dashSpeed * Time.deltaTime);
+        bool arrived = toTarget.magnitude <= Mathf.Max(arriveDistance, dashSpeed * Time.deltaTime);
         // A dash aimed into the ground cannot go on either.
         bool blockedByGround = grounded && Vector3.Dot(toTarget, transform.up) <= 0f;
 
@@ -73,6 +73,9 @@ public class Player : MonoBehaviour
     public void DashToPosition(Vector3 target)
     {
         if (blocked || dead || dashesLeft <= 0)
+            return;
+        // A dash below the horizon cannot leave the ground, so it is not spent.
+        if (gravityBody.Grounded && Vector3.Dot(target - transform.position, transform.up) <= 0f)
             return;
 
         dashesLeft--;

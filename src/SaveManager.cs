@@ -74,8 +74,7 @@ public class SaveManager : MonoBehaviour {
                 PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(game, OnSavedGameDataRead);
             }
         } else {
-            CreateANewSaveData();
-            Debug.Log("new save");
+            Debug.Log("OnSavedGameOpened: failed with status " + status);
         }
     }
 

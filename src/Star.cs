@@ -12,7 +12,7 @@ public class Star : SpawnableObject
     [SerializeField] private float hitDistance = 0.4f;
 
     // Radius of the ring the collected stars ride on around the moon.
-    private const float RingRadius = 0.8f;
+    [SerializeField] private float ringRadius = 0.8f;
 
     private StarState state;
     private Moon moon;
@@ -89,7 +89,7 @@ public class Star : SpawnableObject
         // Leaves the spawn point and rides with the moon on a small ring.
         transform.SetParent(moon.transform);
         float angle = Random.Range(0f, 2f * Mathf.PI);
-        transform.position = moon.transform.position + new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0f) * RingRadius;
+        transform.position = moon.transform.position + new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0f) * ringRadius;
 
         player.RecoverDash();
     }
