@@ -1,30 +1,22 @@
-// Stand-in for AdMob's AdRequest: only collects the test devices; nothing is sent to AdMob.
-using System.Collections.Generic;
-
+// Stand-in for AdMob's AdRequest: test devices are accepted and dropped; nothing is sent to AdMob.
 namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
-        public List<string> TestDevices { get; }
-
-        private AdRequest(List<string> testDevices)
+        private AdRequest()
         {
-            TestDevices = testDevices;
         }
 
         public class Builder
         {
-            private readonly List<string> testDevices = new List<string>();
-
             public Builder AddTestDevice(string deviceId)
             {
-                testDevices.Add(deviceId);
                 return this;
             }
 
             public AdRequest Build()
             {
-                return new AdRequest(new List<string>(testDevices));
+                return new AdRequest();
             }
         }
     }

@@ -33,11 +33,5 @@ namespace GoogleMobileAds.Api
             loaded = false;
             UnityEngine.Engine.Print("[AdMob] showing interstitial " + adUnitId);
         }
-
-        public void Destroy()
-        {
-            loaded = false;
-            UnityEngine.Engine.Print("[AdMob] interstitial " + adUnitId + " destroyed");
-        }
     }
 }

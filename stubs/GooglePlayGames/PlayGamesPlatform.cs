@@ -21,8 +21,6 @@ namespace GooglePlayGames
             }
 
             public bool authenticated { get; set; }
-            public string userName => authenticated ? "Player" : "";
-            public string id => authenticated ? "local-player" : "";
 
             public void Authenticate(Action<bool> callback)
             {
@@ -140,7 +138,7 @@ namespace GooglePlayGames
         {
             double progress;
             achievementProgress.TryGetValue(achievementId, out progress);
-            return new Achievement { Id = achievementId, IsUnlocked = progress >= 100 };
+            return new Achievement { IsUnlocked = progress >= 100 };
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)

@@ -25,7 +25,6 @@ namespace UnityEngine
         private const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        private static readonly List<string> sceneNames = new List<string>();
         private static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
         private static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<Component> components = new List<Component>();
@@ -79,7 +78,6 @@ namespace UnityEngine
             pendingDestroys.Clear();
             loads.Clear();
             builders.Clear();
-            sceneNames.Clear();
             executionOrder.Clear();
             sorted = null;
             quiet = 0;
@@ -106,10 +104,6 @@ namespace UnityEngine
         public static void RegisterScene(string name, Action build)
         {
             builders[name] = build;
-            if (!sceneNames.Contains(name))
-            {
-                sceneNames.Add(name);
-            }
         }
 
         public static void SetExecutionOrder(Type type, int order)
@@ -671,7 +665,7 @@ namespace UnityEngine
             {
                 quiet--;
             }
-            ActiveScene = new Scene { name = name, buildIndex = sceneNames.IndexOf(name), isLoaded = true };
+            ActiveScene = new Scene { name = name };
             foreach (Component c in Sorted())
             {
                 if (!c.awoken && !c.destroyed && c.gameObject.activeInHierarchy)

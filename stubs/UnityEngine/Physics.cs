@@ -43,13 +43,9 @@ namespace UnityEngine
         // Runtime state is [NonSerialized] so Instantiate does not copy it, as in Unity.
         [field: NonSerialized] public Vector3 velocity { get; set; }
         [field: NonSerialized] public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
         public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
-        public float maxAngularVelocity { get; set; } = 7f;
         // Kept for the API; this game has no global gravity, so it is not applied.
         public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
 
         [NonSerialized] private Vector3 pendingAcceleration;
         [NonSerialized] private Vector3 pendingVelocityChange;
@@ -60,21 +56,21 @@ namespace UnityEngine
         {
             switch (mode)
             {
-                case ForceMode.Force: pendingAcceleration += force / mass; break;
+                case ForceMode.Force: pendingAcceleration += force; break;
                 case ForceMode.Acceleration: pendingAcceleration += force; break;
-                case ForceMode.Impulse: pendingVelocityChange += force / mass; break;
+                case ForceMode.Impulse: pendingVelocityChange += force; break;
                 case ForceMode.VelocityChange: pendingVelocityChange += force; break;
             }
         }
 
-        // Torque uses a unit inertia scaled by mass (no inertia tensor in this stand-in).
+        // Torque uses a unit inertia (no inertia tensor in this stand-in).
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
         {
             switch (mode)
             {
-                case ForceMode.Force: pendingAngularAcceleration += torque / mass; break;
+                case ForceMode.Force: pendingAngularAcceleration += torque; break;
                 case ForceMode.Acceleration: pendingAngularAcceleration += torque; break;
-                case ForceMode.Impulse: pendingAngularVelocityChange += torque / mass; break;
+                case ForceMode.Impulse: pendingAngularVelocityChange += torque; break;
                 case ForceMode.VelocityChange: pendingAngularVelocityChange += torque; break;
             }
         }
@@ -98,17 +94,13 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            if (isKinematic)
-            {
-                ClearPending();
-                return;
-            }
             Vector3 v = velocity + pendingAcceleration * dt + pendingVelocityChange;
             Vector3 w = angularVelocity + pendingAngularAcceleration * dt + pendingAngularVelocityChange;
             ClearPending();
             v *= Mathf.Max(0f, 1f - drag * dt);
-            w *= Mathf.Max(0f, 1f - angularDrag * dt);
-            w = Vector3.ClampMagnitude(w, maxAngularVelocity);
+            // Unity's default angular drag (0.05) and maximum angular velocity (7 rad/s).
+            w *= Mathf.Max(0f, 1f - 0.05f * dt);
+            w = Vector3.ClampMagnitude(w, 7f);
             velocity = v;
             angularVelocity = w;
 

@@ -88,8 +88,7 @@ namespace UnityEngine
     public enum TextureFormat
     {
         RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
+        RGBA32 = 4
     }
 
     public class Texture2D : Texture
@@ -264,14 +263,13 @@ namespace UnityEngine
         }
     }
 
-    // Remembers the last trigger and the last played state; no animation is evaluated.
+    // Remembers the last trigger; no animation is evaluated.
     public class Animator : Behaviour
     {
         public float speed { get; set; } = 1f;
 
         // Stand-in extras read by the host and tests.
         [field: NonSerialized] public string lastTrigger { get; private set; }
-        [field: NonSerialized] public string currentState { get; private set; }
 
         public void SetTrigger(string name)
         {
@@ -280,7 +278,6 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
-            currentState = stateName;
         }
     }
 }

@@ -31,21 +31,6 @@ namespace UnityEngine
             Active.ReportScore(score, board, callback);
         }
 
-        public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
-        {
-            Active.ReportProgress(achievementID, progress, callback);
-        }
-
-        public static void ShowAchievementsUI()
-        {
-            Active.ShowAchievementsUI();
-        }
-
-        public static void ShowLeaderboardUI()
-        {
-            Active.ShowLeaderboardUI();
-        }
-
         internal static void ResetStandIn()
         {
             active = null;

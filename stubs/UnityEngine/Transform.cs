@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public enum Space
     {
-        World,
         Self
     }
 
@@ -144,7 +143,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
-            Rotate(Quaternion.Euler(eulers), relativeTo);
+            Rotate(Quaternion.Euler(eulers));
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
@@ -154,19 +153,12 @@ namespace UnityEngine
 
         public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
         {
-            Rotate(Quaternion.AngleAxis(angle, axis), relativeTo);
+            Rotate(Quaternion.AngleAxis(angle, axis));
         }
 
-        private void Rotate(Quaternion turn, Space relativeTo)
+        private void Rotate(Quaternion turn)
         {
-            if (relativeTo == Space.Self)
-            {
-                localRot = localRot * turn;
-            }
-            else
-            {
-                rotation = turn * rotation;
-            }
+            localRot = localRot * turn;
         }
 
         public IEnumerator GetEnumerator()

@@ -7,9 +7,6 @@ namespace UnityEngine.SocialPlatforms
     {
         ILocalUser localUser { get; }
         void ReportScore(long score, string board, Action<bool> callback);
-        void ReportProgress(string achievementID, double progress, Action<bool> callback);
-        void ShowAchievementsUI();
-        void ShowLeaderboardUI();
         void Authenticate(ILocalUser user, Action<bool> callback);
     }
 }

@@ -15,8 +15,6 @@ namespace UnityEngine.SocialPlatforms
             }
 
             public bool authenticated => false;
-            public string userName => "";
-            public string id => "";
 
             public void Authenticate(Action<bool> callback)
             {
@@ -43,22 +41,6 @@ namespace UnityEngine.SocialPlatforms
         {
             Engine.Print("[Social] local platform: ReportScore " + board + " " + score + " refused (not signed in)");
             callback?.Invoke(false);
-        }
-
-        public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-        {
-            Engine.Print("[Social] local platform: ReportProgress " + achievementID + " " + progress + " refused (not signed in)");
-            callback?.Invoke(false);
-        }
-
-        public void ShowAchievementsUI()
-        {
-            Engine.Print("[Social] local platform: no achievements UI");
-        }
-
-        public void ShowLeaderboardUI()
-        {
-            Engine.Print("[Social] local platform: no leaderboard UI");
         }
     }
 }
