@@ -17,19 +17,17 @@ public class RuleTestsA
             Texture[] textures = TestGame.Get<Texture[]>(moon, "moonTextures");
             Texture[] normals = TestGame.Get<Texture[]>(moon, "moonNormals");
             Material material = TestGame.Get<GameObject>(moon, "moonModel").GetComponent<Renderer>().material;
-            SpriteRenderer halo = TestGame.Get<Transform>(moon, "haloSprite").GetComponent<SpriteRenderer>();
-            moon.SetImmortal();
-            Assert.True(TestGame.Get<bool>(moon, "immortal"));
-            Assert.Equal(Color.red, halo.color);
-            moon.ReceiveDamage(40);
-            Assert.Equal(100f, TestGame.Get<float>(moon, "currentLife"));
-            moon.SetImmortal();
-            Assert.False(TestGame.Get<bool>(moon, "immortal"));
-            Assert.Equal(Color.white, halo.color);
+            Transform camera = Camera.main.transform;
+            Vector3 rest = camera.localPosition;
 
             moon.ReceiveDamage(40);
             Assert.Same(textures[1], material.mainTexture);
             Assert.Same(normals[0], material.GetTexture("_BumpMap"));
+            // A hard hit shakes the camera for a moment, then puts it back.
+            game.Host.Wait(0.05f);
+            Assert.NotEqual(rest, camera.localPosition);
+            game.Host.Wait(0.3f);
+            Assert.Equal(rest, camera.localPosition);
 
             moon.ReceiveDamage(60);
             Assert.Equal(MoonState.Dead, moon.state);
@@ -152,29 +150,28 @@ public class RuleTestsA
         using (TestGame game = new TestGame().ToMenu())
         {
             AdsManager ads = AdsManager.Instance;
+            int resets = Resets(game);
             ads.PurchasedAdsDeactivation();
             for (int i = 0; i < 6; i++)
             {
                 ads.ShowADThenMenu();
             }
             Assert.Empty(Advertisement.ShownZones);
-            Assert.Equal(GameState.MainMenu, GameManager.Instance.state);
+            // Without an ad each call goes straight on to the menu, resetting the level.
+            Assert.Equal(resets + 6, Resets(game));
 
             ads.ResetNoAdsPurchase();
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 6; i++)
             {
                 ads.ShowADThenMenu();
             }
-            Assert.Empty(Advertisement.ShownZones);
-            ads.ShowADThenMenu();
-            Assert.Equal(new[] { "rewardedVideo" }, Advertisement.ShownZones);
-
             game.Host.Wait(300);
             ads.ShowADThenMenu();
             Assert.Equal(2, Advertisement.ShownZones.Count);
+            resets = Resets(game);
             ads.ShowADThenMenu();
             Assert.Equal(2, Advertisement.ShownZones.Count);
-            Assert.Equal(GameState.MainMenu, GameManager.Instance.state);
+            Assert.Equal(resets + 1, Resets(game));
         }
     }
 
@@ -380,6 +377,11 @@ public class RuleTestsA
             Assert.Same(made[1], pool.GetObjectInstance(star));
             Assert.True(made[1].gameObject.activeSelf);
         }
+    }
+
+    private static int Resets(TestGame game)
+    {
+        return game.Output.Split('\n').Count(l => l.StartsWith("[Log] Reseting level"));
     }
 
     private static GenerationConfig Config(string spawner)

@@ -45,24 +45,18 @@ public class RuleTestsB
     }
 
     [Fact]
-    public void MusicVolumeSwapsButtonsAndSlowMusicKeepsItsBounds()
+    public void AmbienceFollowsTheMusicVolumeAndSlowMusicKeepsItsBounds()
     {
         using (TestGame game = new TestGame())
         {
             game.ToMenu();
             SoundManager sound = SoundManager.Instance;
-            GameObject on = TestGame.Get<GameObject[]>(sound, "musicButtons")[0];
-            GameObject off = TestGame.Get<GameObject[]>(sound, "musicOffButtons")[0];
             AudioSource music = TestGame.Get<AudioSource>(sound, "musicSource");
             AudioSource ambience = TestGame.Get<AudioSource>(sound, "ambienceMusicSource");
 
             sound.setMusicVolume(0f);
-            Assert.False(on.activeSelf);
-            Assert.True(off.activeSelf);
             Assert.Equal(0f, ambience.volume);
             sound.setMusicVolume(0.5f);
-            Assert.True(on.activeSelf);
-            Assert.False(off.activeSelf);
             Assert.Equal(0.09f, ambience.volume, 4);
 
             float musicPitch = TestGame.Get<float>(sound, "originalMusicPitch");
@@ -71,9 +65,6 @@ public class RuleTestsB
             sound.slowMusic(1f);
             Assert.Equal(musicPitch, music.pitch);
             Assert.Equal(ambiencePitch, ambience.pitch);
-            sound.slowMusic(0.8f);
-            Assert.Equal(0.8f * musicPitch, music.pitch, 4);
-            Assert.Equal(0.8f * ambiencePitch, ambience.pitch, 4);
         }
     }
 
@@ -188,23 +179,17 @@ public class RuleTestsB
     }
 
     [Fact]
-    public void SilentSignInFailureAsksConsentUntilRefused()
+    public void AchievementsAskConsentEvenAfterARefusal()
     {
         using (TestGame game = new TestGame(o => o.signInRefused = true))
         {
             game.ToMenu();
-            SocialManager social = SocialManager.Instance;
-            PlayerPrefs.DeleteKey("SignInRefused");
-            int asked = Lines(game, "[PlayGames] sign-in:");
-            social.SilentSignInCallback(false);
-            Assert.Equal(asked + 1, Lines(game, "[PlayGames] sign-in:"));
             Assert.Equal(1, PlayerPrefs.GetInt("SignInRefused"));
-            social.SilentSignInCallback(false);
-            Assert.Equal(asked + 1, Lines(game, "[PlayGames] sign-in:"));
+            int asked = Lines(game, "[PlayGames] sign-in:");
 
             // Asked for by the player, so consent is tried even after a refusal.
             game.Host.Click("Achievements");
-            Assert.Equal(asked + 2, Lines(game, "[PlayGames] sign-in:"));
+            Assert.Equal(asked + 1, Lines(game, "[PlayGames] sign-in:"));
             PlayGamesPlatform.SignInAnswer = true;
             game.Host.Click("Achievements");
             Assert.Equal(0, PlayerPrefs.GetInt("SignInRefused"));

@@ -77,13 +77,6 @@ public sealed class TestGame : IDisposable
         throw new MissingFieldException(target.GetType().Name, field);
     }
 
-    public static object Call(object target, string method, params object[] args)
-    {
-        MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-            .First(x => x.Name == method && x.GetParameters().Length == args.Length);
-        return m.Invoke(target, args);
-    }
-
     public void Dispose()
     {
         Engine.Output = Console.Out;
