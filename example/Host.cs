@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using GooglePlayGames;
 using UnityEngine;
@@ -164,8 +165,8 @@ public sealed class Host
     }
 
     /// <summary>
-    /// The screen as text: the game state, the active texts and buttons, and the moon, player,
-    /// enemies and free stars with their screen points.
+    /// The screen as text: the game state, the active texts and buttons, the playing music and
+    /// ambience, and the moon, player, enemies and free stars with their screen points.
     /// </summary>
     public string Show()
     {
@@ -194,6 +195,8 @@ public sealed class Host
                 sb.Append("button ").Append(button.gameObject.name).Append('\n');
             }
         }
+        AppendSound(sb, "music", "musicSource");
+        AppendSound(sb, "ambience", "ambienceMusicSource");
         AppendTagged(sb, "moon", "Moon");
         AppendTagged(sb, "player", "Player");
         AppendTagged(sb, "enemy", "Enemy");
@@ -205,6 +208,17 @@ public sealed class Host
             }
         }
         return sb.ToString().TrimEnd('\n');
+    }
+
+    /// <summary>One of SoundManager's sources, while it plays: its clip and its volume.</summary>
+    private static void AppendSound(StringBuilder sb, string label, string field)
+    {
+        SoundManager soundManager = SoundManager.Instance;
+        AudioSource source = soundManager != null ? (AudioSource)typeof(SoundManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(soundManager) : null;
+        if (source != null && source.isPlaying)
+        {
+            sb.Append(label).Append(' ').Append(source.clip.name).Append(' ').Append(source.volume.ToString("0.00", CultureInfo.InvariantCulture)).Append('\n');
+        }
     }
 
     private static void AppendTagged(StringBuilder sb, string label, string tag)

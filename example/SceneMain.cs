@@ -306,8 +306,15 @@ internal sealed partial class MainScene
         tutorialMinions.generablesPerSecond = 0.5f;
         stepEnemies = MakeSpawner("StepEnemies", true,
             new Vector3(-5.6f, 1.4f, 0f), new Vector3(5.6f, 1.4f, 0f), 0.2f, 1.5f,
-            new List<GenerationChunk> { tutorialMinions });
-        stepEnemies.SetActive(false);
+            new List<GenerationChunk>
+            {
+                tutorialMinions,
+                // Once per tutorial: after the murkies the loop repeats only this wait.
+                new GenerationChunk(GenerationType.WaitForSeconds, GenerationPoint.First, 10, 0, 1, new List<SpawnableObject>(), false, true)
+            });
+        // Left on, so that GameManager, which collects the active spawners when it wakes, resets
+        // it with each new round and a replayed tutorial starts from its murkies again. The
+        // tutorial hides it at start, long before its first murky is due.
     }
 
     private static GenerationChunk Chunk(GenerationType type, GenerationPoint point, int total, int max, int perSecond, SpawnableObject generable, bool infinite)

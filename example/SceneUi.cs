@@ -40,16 +40,17 @@ internal sealed partial class MainScene
     private GameObject BuildMainMenu()
     {
         GameObject menu = Scenes.Obj("MainMenu", canvas);
-        Scenes.Set(menu.AddComponent<MainMenu>(), "fadeTime", 1f);
+        MainMenu mainMenu = menu.AddComponent<MainMenu>();
+        Scenes.Set(mainMenu, "fadeTime", 1f);
         Transform t = menu.transform;
-        Scenes.MakeButton("Play", t, "Play", () => gameManager.PlayGame());
+        Scenes.Set(mainMenu, "playText", Label(Scenes.MakeButton("Play", t, "", () => gameManager.PlayGame())));
         Scenes.MakeButton("Options", t, "Options", () => gameManager.GoToOptions());
-        Scenes.MakeButton("Exit", t, "Exit", () => gameManager.ExitGame());
-        Scenes.MakeButton("Leaderboards", t, "Leaderboards", () => socialManager.ShowLeaderboards());
-        Scenes.MakeButton("Achievements", t, "Achievements", () => socialManager.ShowAchievements());
+        Scenes.Set(mainMenu, "quitText", Label(Scenes.MakeButton("Exit", t, "", () => gameManager.ExitGame())));
+        Scenes.Set(mainMenu, "leaderboardsText", Label(Scenes.MakeButton("Leaderboards", t, "", () => socialManager.ShowLeaderboards())));
+        Scenes.Set(mainMenu, "achievementsText", Label(Scenes.MakeButton("Achievements", t, "", () => socialManager.ShowAchievements())));
         Scenes.MakeButton("NoAds", t, "No ads", () => controlBuyAdds.Show());
         Scenes.MakeButton("Studio", t, "Studio", () => gameManager.ValletroURL());
-        Scenes.MakeButton("Donations", t, "Donations", () => gameManager.DonationsURL());
+        Scenes.Set(mainMenu, "donationsText", Label(Scenes.MakeButton("Donations", t, "", () => gameManager.DonationsURL())));
         Scenes.MakeButton("Terms", t, "Terms", () => gameManager.TermsAndConditionsURL());
         Scenes.MakeButton("Facebook", t, "Facebook", () => gameManager.FacebookURL());
         return menu;
@@ -60,22 +61,24 @@ internal sealed partial class MainScene
         GameObject options = Scenes.Obj("OptionsMenu", canvas);
         Options optionsScreen = options.AddComponent<Options>();
         Transform t = options.transform;
+        Scenes.Set(optionsScreen, "musicText", Scenes.Label("MusicText", t, ""));
         // The button shown while music is on turns it off, and the other way round.
         musicOn = Scenes.MakeButton("MusicOn", t, "Music: on", () => soundManager.setMusicVolume(0f)).gameObject;
         musicOff = Scenes.MakeButton("MusicOff", t, "Music: off", () => soundManager.setMusicVolume(1f)).gameObject;
+        Scenes.Set(optionsScreen, "soundsText", Scenes.Label("SoundsText", t, ""));
         effectsOn = Scenes.MakeButton("EffectsOn", t, "Effects: on", () => soundManager.setEffectsVolume(0f)).gameObject;
         effectsOff = Scenes.MakeButton("EffectsOff", t, "Effects: off", () => soundManager.setEffectsVolume(1f)).gameObject;
-        Scenes.MakeButton("Credits", t, "Credits", () => uiManager.ShowCredits(true));
+        Scenes.Set(optionsScreen, "creditsText", Label(Scenes.MakeButton("Credits", t, "", () => uiManager.ShowCredits(true))));
         // The replay leaves the options screen, as its button does in the scene: nothing else hides it.
-        Scenes.MakeButton("Tutorial", t, "Tutorial", () =>
+        Scenes.Set(optionsScreen, "tutorialText", Label(Scenes.MakeButton("Tutorial", t, "", () =>
         {
             optionsScreen.Hide();
             tutorialManager.ReplayTutorial();
-        });
+        })));
         Scenes.MakeButton("SignIn", t, "Sign in", () => socialManager.SignIn(false));
         Scenes.MakeButton("SignOut", t, "Sign out", () => socialManager.SignOut());
         Scenes.MakeButton("SavedGames", t, "Saved games", () => saveManager.ShowSelectSaveGamesUI());
-        Scenes.MakeButton("Back", t, "Back", () => gameManager.GoToMainMenu(false));
+        Scenes.Set(optionsScreen, "backText", Label(Scenes.MakeButton("Back", t, "", () => gameManager.GoToMainMenu(false))));
         options.SetActive(false);
         return options;
     }
@@ -84,7 +87,19 @@ internal sealed partial class MainScene
     {
         GameObject screen = Scenes.Obj("CreditsScreen", canvas);
         Credits credits = screen.AddComponent<Credits>();
-        Scenes.MakeButton("CreditsBack", screen.transform, "Back", () => uiManager.ShowCredits(false));
+        Transform t = screen.transform;
+        Scenes.Set(credits, "mainTeamText", Scenes.Label("MainTeamText", t, ""));
+        Scenes.Set(credits, "jamText", Scenes.Label("JamText", t, ""));
+        Scenes.Set(credits, "explanationText", Scenes.Label("ExplanationText", t, ""));
+        Scenes.Set(credits, "translationsText", Scenes.Label("TranslationsText", t, ""));
+        Text[] roles = new Text[18];
+        for (int i = 0; i < roles.Length; i++)
+        {
+            roles[i] = Scenes.Label("Role" + (i + 1) + "Text", t, "");
+        }
+        Scenes.Set(credits, "roleTexts", roles);
+        Scenes.Set(credits, "webText", Scenes.Label("WebText", t, ""));
+        Scenes.Set(credits, "backText", Label(Scenes.MakeButton("CreditsBack", t, "", () => uiManager.ShowCredits(false))));
         screen.SetActive(false);
         return credits;
     }
