@@ -32,10 +32,15 @@ public class JobTests1
             Assert.True(circle.fillAmount > 0.9f);
             Assert.True(first.canvasRenderer.GetAlpha() < 0.05f);
 
-            game.Host.Wait(1.6f);
+            game.Host.Wait(1.1f);
             Assert.Equal("Main", SceneManager.GetActiveScene().name);
             Assert.Equal(GameState.MainMenu, GameManager.Instance.state);
             Assert.Contains("button Play", game.Screen());
+            // The menu fades in.
+            CanvasRenderer play = Label("PlayText").canvasRenderer;
+            Assert.InRange(play.GetAlpha(), 0.01f, 0.99f);
+            game.Host.Wait(1f);
+            Assert.Equal(1f, play.GetAlpha());
         }
     }
 
@@ -82,9 +87,17 @@ public class JobTests1
                 .ToList();
             HashSet<string> shown = new HashSet<string>();
             int mostStars = 0;
+            bool readSlowly = false;
             for (int i = 0; i < 300 && GameManager.Instance.state == GameState.InTutorial; i++)
             {
                 mostStars = Mathf.Max(mostStars, moon.StarsCollected());
+                if (speech.text == lines[11] && !readSlowly)
+                {
+                    // A slow reader: the murkies came once, so nothing ends the tutorial meanwhile.
+                    game.Host.Wait(40f);
+                    Assert.Equal(GameState.InTutorial, GameManager.Instance.state);
+                    readSlowly = true;
+                }
                 if (lines.Contains(speech.text))
                 {
                     shown.Add(speech.text);
@@ -108,6 +121,7 @@ public class JobTests1
             }
             Assert.Equal(GameState.InGame, GameManager.Instance.state);
             Assert.Equal(15, shown.Count);
+            Assert.True(readSlowly);
             Assert.True(mostStars >= 5);
             Assert.True(Kills() >= 5);
             Assert.Equal(1, PlayerPrefs.GetInt("TutorialDone"));
@@ -156,23 +170,21 @@ public class JobTests1
         {
             using (TestGame game = Round(platform))
             {
-                game.Host.Wait(1.5f);
+                game.Host.Wait(1.35f);
+                // Three dashes into the ground, below the kid's horizon, spend nothing.
+                foreach (Vector3 ground in new[] { new Vector3(640f, 100f, 0f), new Vector3(500f, 150f, 0f), new Vector3(780f, 150f, 0f) })
+                {
+                    DashTo(game, platform, ground);
+                }
                 Star star = FreeStar();
                 Transform kid = TestGame.Find<Player>().transform;
                 float distance = Vector3.Distance(kid.position, star.transform.position);
-                Vector3 p = ScreenPoint(star);
-                if (platform == RuntimePlatform.Android)
-                {
-                    game.Host.Touch(p.x, p.y, 0.05f);
-                }
-                else
-                {
-                    game.Host.Right(p.x, p.y);
-                }
+                DashTo(game, platform, ScreenPoint(star));
+                game.Host.Wait(0.1f);
                 Assert.True(Vector3.Distance(kid.position, star.transform.position) < distance - 0.3f);
                 game.Host.Wait(1f);
                 Assert.False(star.IsFree);
-                Assert.Equal(1, TestGame.Find<Moon>().StarsCollected());
+                Assert.Contains(star, TestGame.Find<Moon>().collectedStars);
             }
         }
     }
@@ -326,6 +338,8 @@ public class JobTests1
                 Assert.Contains("button EffectsOff", screen);
                 Assert.DoesNotContain("button MusicOn", screen);
                 Assert.DoesNotContain("button EffectsOn", screen);
+                Assert.Contains("music Music", screen);
+                Assert.Contains(" 0.00", screen);
                 Assert.Equal(0f, TestGame.Get<AudioSource>(SoundManager.Instance, "musicSource").volume);
                 Assert.All(TestGame.Get<AudioSource[]>(SoundManager.Instance, "efxSource"), s => Assert.Equal(0f, s.volume));
                 game.Restart();
@@ -345,7 +359,13 @@ public class JobTests1
         {
             game.ToMenu();
             game.Host.Click("Options");
+            Assert.Equal("Options", Camera.main.GetComponent<Animator>().lastTrigger);
             game.Host.Click("Credits");
+            string credits = game.Screen();
+            foreach (string name in new[] { "MainTeam", "Jam", "Explanation", "Translations", "Web" }.Concat(Enumerable.Range(1, 18).Select(i => "Role_" + i)))
+            {
+                Assert.Contains(": \"" + typeof(LanguageStrings).GetProperty(name).GetValue(LanguageStrings.Instance) + "\"", credits);
+            }
             Assert.Contains("button CreditsBack", game.Screen());
             Assert.DoesNotContain("button MusicOn", game.Screen());
             game.Host.Click("CreditsBack");
@@ -362,6 +382,18 @@ public class JobTests1
         game.Host.Wait(3.1f);
         Assert.Equal(GameState.InGame, GameManager.Instance.state);
         return game;
+    }
+
+    private static void DashTo(TestGame game, RuntimePlatform platform, Vector3 p)
+    {
+        if (platform == RuntimePlatform.Android)
+        {
+            game.Host.Touch(p.x, p.y, 0.05f);
+        }
+        else
+        {
+            game.Host.Right(p.x, p.y);
+        }
     }
 
     private static void Collect(TestGame game, int stars)

@@ -68,6 +68,18 @@ public class JobTests2
             Assert.Equal(0.8f * pitch, music.pitch, 4);
             sound.resetTimeOfMusic();
             Assert.Equal(pitch, music.pitch, 4);
+
+            // The boss brings its music, and its death the music from before.
+            AudioClip playing = music.clip;
+            Enemy bossEnemy = (Enemy)SpawnableObjectPool.Instance.GetObjectInstance(GameObject.Find("EnemySpawner").GetComponent<GenerationConfig>().getChunk(3).generables[0]);
+            game.Host.Wait(2.5f);
+            Assert.Contains("music BossMusic ", game.Screen());
+            for (int i = 0; i < 5; i++)
+            {
+                bossEnemy.Hit();
+            }
+            game.Host.Wait(4.5f);
+            Assert.Contains("music " + playing.name + " ", game.Screen());
         }
     }
 
@@ -137,6 +149,15 @@ public class JobTests2
             game.ToMenu();
             Assert.Equal(best, PlayerPrefs.GetInt("TimeBestScore"));
             Assert.Equal(best, ScoreManager.Instance.GetBestScoreType(ScoreType.Time));
+        }
+        using (TestGame game = new TestGame(o => o.signInRefused = true))
+        {
+            // Signed out: the failed open is logged once and the game goes on.
+            game.ToMenu();
+            game.Host.Click("Options");
+            game.Host.Click("SavedGames");
+            Assert.Single(Lines(game.Output), l => l.StartsWith("[Log] OnSavedGameOpened: failed"));
+            Assert.Contains("button Back", game.Screen());
         }
     }
 
@@ -244,15 +265,21 @@ public class JobTests2
     }
 
     [Theory]
-    [InlineData(SystemLanguage.Spanish, "Oscuros eliminados", "Volver al menú", "Dime, pequeño")]
-    [InlineData(SystemLanguage.Dutch, "Murkies killed", "Return to menu", "Tell me boy")]
-    public void Job21_TextsInTheSystemLanguageOrEnglish(SystemLanguage language, string killed, string menu, string sentence)
+    [InlineData(SystemLanguage.Spanish, "Oscuros eliminados", "Volver al menú", "Dime, pequeño", "Jugar", "Equipo Principal")]
+    [InlineData(SystemLanguage.Dutch, "Murkies killed", "Return to menu", "Tell me boy", "Play", "Main Team")]
+    public void Job21_TextsInTheSystemLanguageOrEnglish(SystemLanguage language, string killed, string menu, string sentence, string play, string team)
     {
         using (TestGame game = new TestGame(o => o.language = language))
         {
             game.Host.Wait(1f);
             Assert.Contains(sentence, game.Screen());
             game.ToMenu().SkipTutorial();
+            Assert.Contains(": \"" + play + "\"", game.Screen());
+            game.Host.Click("Options");
+            game.Host.Click("Credits");
+            Assert.Contains(": \"" + team + "\"", game.Screen());
+            game.Host.Click("CreditsBack");
+            game.Host.Click("Back");
             PlayThenStop(game);
             string screen = game.Screen();
             Assert.Contains(": \"" + killed + "\"", screen);
