@@ -92,7 +92,7 @@ namespace UnityEngine
             Touch touch;
             if (fingers.TryGetValue(fingerId, out touch))
             {
-                touch.phase = touch.position == position ? TouchPhase.Stationary : TouchPhase.Moved;
+                touch.phase = touch.position.Equals(position) ? TouchPhase.Stationary : TouchPhase.Moved;
             }
             else
             {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Vector2: plain float math with Unity's semantics, implicit Vector2 -> Vector3.
+// Stand-in for UnityEngine's Vector2: x and y, compared by value, implicit Vector2 -> Vector3.
 using System;
 using System.Globalization;
 
@@ -7,8 +7,6 @@ namespace UnityEngine
     [Serializable]
     public struct Vector2 : IEquatable<Vector2>
     {
-        public const float kEpsilon = 0.00001f;
-
         public float x;
         public float y;
 
@@ -17,14 +15,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-
-        public float sqrMagnitude => x * x + y * y;
-
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-
-        // != has no caller, but C# requires it beside ==.
-        public static bool operator ==(Vector2 lhs, Vector2 rhs) => (lhs - rhs).sqrMagnitude < kEpsilon * kEpsilon;
-        public static bool operator !=(Vector2 lhs, Vector2 rhs) => !(lhs == rhs);
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 
