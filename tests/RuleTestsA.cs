@@ -150,7 +150,7 @@ public class RuleTestsA
         using (TestGame game = new TestGame().ToMenu())
         {
             AdsManager ads = AdsManager.Instance;
-            int resets = Resets(game);
+            int resets = game.Lines("[Log] Reseting level");
             ads.PurchasedAdsDeactivation();
             for (int i = 0; i < 6; i++)
             {
@@ -158,7 +158,7 @@ public class RuleTestsA
             }
             Assert.Empty(Advertisement.ShownZones);
             // Without an ad each call goes straight on to the menu, resetting the level.
-            Assert.Equal(resets + 6, Resets(game));
+            Assert.Equal(resets + 6, game.Lines("[Log] Reseting level"));
 
             ads.ResetNoAdsPurchase();
             for (int i = 0; i < 6; i++)
@@ -168,10 +168,10 @@ public class RuleTestsA
             game.Host.Wait(300);
             ads.ShowADThenMenu();
             Assert.Equal(2, Advertisement.ShownZones.Count);
-            resets = Resets(game);
+            resets = game.Lines("[Log] Reseting level");
             ads.ShowADThenMenu();
             Assert.Equal(2, Advertisement.ShownZones.Count);
-            Assert.Equal(resets + 1, Resets(game));
+            Assert.Equal(resets + 1, game.Lines("[Log] Reseting level"));
         }
     }
 
@@ -377,11 +377,6 @@ public class RuleTestsA
             Assert.Same(made[1], pool.GetObjectInstance(star));
             Assert.True(made[1].gameObject.activeSelf);
         }
-    }
-
-    private static int Resets(TestGame game)
-    {
-        return game.Output.Split('\n').Count(l => l.StartsWith("[Log] Reseting level"));
     }
 
     private static GenerationConfig Config(string spawner)

@@ -173,11 +173,6 @@ public class RuleTestsB
         }
     }
 
-    private static int Lines(TestGame game, string text)
-    {
-        return game.Output.Split('\n').Count(l => l.Contains(text));
-    }
-
     [Fact]
     public void AchievementsAskConsentEvenAfterARefusal()
     {
@@ -185,16 +180,16 @@ public class RuleTestsB
         {
             game.ToMenu();
             Assert.Equal(1, PlayerPrefs.GetInt("SignInRefused"));
-            int asked = Lines(game, "[PlayGames] sign-in:");
+            int asked = game.Lines("[PlayGames] sign-in:");
 
             // Asked for by the player, so consent is tried even after a refusal.
             game.Host.Click("Achievements");
-            Assert.Equal(asked + 1, Lines(game, "[PlayGames] sign-in:"));
+            Assert.Equal(asked + 1, game.Lines("[PlayGames] sign-in:"));
             PlayGamesPlatform.SignInAnswer = true;
             game.Host.Click("Achievements");
             Assert.Equal(0, PlayerPrefs.GetInt("SignInRefused"));
             game.Host.Click("Achievements");
-            Assert.Equal(1, Lines(game, "[PlayGames] achievements UI:"));
+            Assert.Equal(1, game.Lines("[PlayGames] achievements UI:"));
         }
     }
 

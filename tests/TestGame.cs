@@ -45,6 +45,12 @@ public sealed class TestGame : IDisposable
         return this;
     }
 
+    /// <summary>How many printed lines hold the text.</summary>
+    public int Lines(string text)
+    {
+        return Output.Split('\n').Count(l => l.Contains(text));
+    }
+
     public string Screen()
     {
         return Host.Show();
