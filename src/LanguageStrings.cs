@@ -697,7 +697,7 @@ public class LanguageStrings : MonoBehaviour
 		minionsKilled.Add (SystemLanguage.Chinese, "暗淘汰");
 		minionsKilled.Add (SystemLanguage.ChineseSimplified, "暗淘汰");
 		minionsKilled.Add (SystemLanguage.ChineseTraditional, "暗淘汰");
-		minionsKilled.Add (SystemLanguage.Italian, "");
+		minionsKilled.Add (SystemLanguage.Italian, "Oscuri eliminati");
 		minionsKilled.Add (SystemLanguage.Russian, "Враги убиты");
 		minionsKilled.Add (SystemLanguage.Korean, "죽은 적들");
 
@@ -721,7 +721,7 @@ public class LanguageStrings : MonoBehaviour
 		time.Add (SystemLanguage.ChineseTraditional, "時間");
 		time.Add (SystemLanguage.Italian, "Tempo");
 		time.Add (SystemLanguage.Russian, "время");
-		time.Add (SystemLanguage.Korean, "날씨");
+		time.Add (SystemLanguage.Korean, "시간");
 
 		achievements.Add (SystemLanguage.English, "Achievements");
 		achievements.Add (SystemLanguage.Spanish, "Logros");
@@ -742,8 +742,8 @@ public class LanguageStrings : MonoBehaviour
 		leaderboards.Add (SystemLanguage.ChineseSimplified, "分数");
 		leaderboards.Add (SystemLanguage.ChineseTraditional, "分數");
 		leaderboards.Add (SystemLanguage.Italian, "Punteggio");
-		leaderboards.Add (SystemLanguage.Russian, "");
-		leaderboards.Add (SystemLanguage.Korean, "Clasificación");
+		leaderboards.Add (SystemLanguage.Russian, "рейтинги");
+		leaderboards.Add (SystemLanguage.Korean, "순위표");
 
 		music.Add (SystemLanguage.English, "Music");
 		music.Add (SystemLanguage.Spanish, "Música");
@@ -753,7 +753,7 @@ public class LanguageStrings : MonoBehaviour
 		music.Add (SystemLanguage.ChineseSimplified, "歌曲");
 		music.Add (SystemLanguage.ChineseTraditional, "歌曲");
 		music.Add (SystemLanguage.Italian, "Musica");
-		music.Add (SystemLanguage.Russian, "рейтинги");
+		music.Add (SystemLanguage.Russian, "музыка");
 		music.Add (SystemLanguage.Korean, "음악");
 
 		sounds.Add (SystemLanguage.English, "Effects");
@@ -903,10 +903,10 @@ public class LanguageStrings : MonoBehaviour
 		role_4.Add (SystemLanguage.Italian, "Animazioni");
 		// role_4 and role_5 add French and German keys, so those two languages get these entries
 		// instead of the English fallback.
-		role_4.Add (SystemLanguage.French, "");
+		role_4.Add (SystemLanguage.French, "Animations");
 		role_4.Add (SystemLanguage.Russian, "Анимации");
 		role_4.Add (SystemLanguage.Korean, "애니메이션");
-		role_4.Add (SystemLanguage.German, "");
+		role_4.Add (SystemLanguage.German, "Animationen");
 
 		role_5.Add (SystemLanguage.English, "");
 		role_5.Add (SystemLanguage.Spanish, "");
@@ -1089,7 +1089,7 @@ public class LanguageStrings : MonoBehaviour
 		role_17.Add (SystemLanguage.ChineseSimplified, "朝鲜的");
 		role_17.Add (SystemLanguage.ChineseTraditional, "朝鮮的");
 		role_17.Add (SystemLanguage.Italian, "Coreano");
-		role_17.Add (SystemLanguage.Russian, "Coreano");
+		role_17.Add (SystemLanguage.Russian, "Корейский");
 		role_17.Add (SystemLanguage.Korean, "한국어");
 
 		role_18.Add (SystemLanguage.English, "German");
@@ -1213,7 +1213,7 @@ public class LanguageStrings : MonoBehaviour
 		tutorial_9.Add (SystemLanguage.ChineseTraditional, "每當你的披風是紅色的，你可以跳");
 		tutorial_9.Add (SystemLanguage.Italian, "Puoi saltare quando il tuo mantello è rosso.");
 		tutorial_9.Add (SystemLanguage.Russian, "Всякий раз, когда ваш плащ красный, вы можете прыгать.");
-		tutorial_9.Add (SystemLanguage.Korean, "Puedes saltar siempre que tu capa sea roja.");
+		tutorial_9.Add (SystemLanguage.Korean, "망토가 빨간색일 때마다 점프할 수 있습니다.");
 
 		tutorial_10.Add (SystemLanguage.English, "You can throw the stars by clicking on your enemies.");
 		tutorial_10.Add (SystemLanguage.Spanish, "Puedes lanzar las estrellas pulsando sobre tus enemigos.");
@@ -1224,7 +1224,7 @@ public class LanguageStrings : MonoBehaviour
 		tutorial_10.Add (SystemLanguage.ChineseTraditional, "你可以發射通過點擊你的敵人。");
 		tutorial_10.Add (SystemLanguage.Italian, "Puoi lanciare le stelle premendo sui tuoi nemici.");
 		tutorial_10.Add (SystemLanguage.Russian, "Вы можете бросать звезды, нажимая на своих врагов.");
-		tutorial_10.Add (SystemLanguage.Korean, "Puedes lanzar estrellas haciendo clic en el enemigo.");
+		tutorial_10.Add (SystemLanguage.Korean, "적을 클릭하면 별을 던질 수 있습니다.");
 
 		tutorial_11.Add (SystemLanguage.English, "Get rid of the murkies. Fast!");
 		tutorial_11.Add (SystemLanguage.Spanish, "Deshazte de los oscuros ¡Rápido!");
@@ -1269,8 +1269,8 @@ public class LanguageStrings : MonoBehaviour
 		tutorial_14.Add (SystemLanguage.ChineseSimplified, "防止接近她！");
 		tutorial_14.Add (SystemLanguage.ChineseTraditional, "防止接近她！");
 		tutorial_14.Add (SystemLanguage.Italian, "Evita che si avvicinino a lei!");
-		tutorial_14.Add (SystemLanguage.Russian, "Без Луны царила Тьма.");
-		tutorial_14.Add (SystemLanguage.Korean, "Sin la luna, la oscuridad gobernará.");
+		tutorial_14.Add (SystemLanguage.Russian, "Не дай им добраться до Луны!");
+		tutorial_14.Add (SystemLanguage.Korean, "그들이 달에 닿지 못하게 하십시오!");
 		tutorial_15.Add (SystemLanguage.English, "Good luck, kid.");
 		tutorial_15.Add (SystemLanguage.Spanish, "Buena suerte, pequeño.");
 		tutorial_15.Add (SystemLanguage.Portuguese, "Boa sorte pequeno.");
@@ -1290,7 +1290,7 @@ public class LanguageStrings : MonoBehaviour
 		share.Add (SystemLanguage.ChineseSimplified, "分享");
 		share.Add (SystemLanguage.ChineseTraditional, "分享");
 		share.Add (SystemLanguage.Italian, "Condividi");
-		share.Add (SystemLanguage.Russian, "Удачи, мальчик.");
+		share.Add (SystemLanguage.Russian, "Поделиться");
 		share.Add (SystemLanguage.Korean, "몫");
 
 		// Every shareMessage entry ends with the same address after the text. Changing the address

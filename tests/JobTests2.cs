@@ -265,9 +265,10 @@ public class JobTests2
     }
 
     [Theory]
-    [InlineData(SystemLanguage.Spanish, "Oscuros eliminados", "Volver al menú", "Dime, pequeño", "Jugar", "Equipo Principal")]
-    [InlineData(SystemLanguage.Dutch, "Murkies killed", "Return to menu", "Tell me boy", "Play", "Main Team")]
-    public void Job21_TextsInTheSystemLanguageOrEnglish(SystemLanguage language, string killed, string menu, string sentence, string play, string team)
+    [InlineData(SystemLanguage.Spanish, "Oscuros eliminados", "Volver al menú", "Dime, pequeño", "Jugar", "Equipo Principal", "Puntuaciones")]
+    [InlineData(SystemLanguage.Dutch, "Murkies killed", "Return to menu", "Tell me boy", "Play", "Main Team", "Leaderboards")]
+    [InlineData(SystemLanguage.Russian, "Враги убиты", "Вернуться к меню", "Скажи мне, мальчик", "Играть", "Основная команда", "рейтинги")]
+    public void Job21_TextsInTheSystemLanguageOrEnglish(SystemLanguage language, string killed, string menu, string sentence, string play, string team, string leaderboards)
     {
         using (TestGame game = new TestGame(o => o.language = language))
         {
@@ -275,6 +276,7 @@ public class JobTests2
             Assert.Contains(sentence, game.Screen());
             game.ToMenu().SkipTutorial();
             Assert.Contains(": \"" + play + "\"", game.Screen());
+            Assert.Contains(": \"" + leaderboards + "\"", game.Screen());
             game.Host.Click("Options");
             game.Host.Click("Credits");
             Assert.Contains(": \"" + team + "\"", game.Screen());

@@ -198,7 +198,7 @@ public class RuleTestsB
     {
         using (TestGame game = new TestGame(o => o.language = SystemLanguage.Italian))
         {
-            Assert.Equal("", LanguageStrings.Instance.MinionsKilled);
+            Assert.Equal("", LanguageStrings.Instance.Role_5);
             Assert.Equal("http://en.gamestudio.example/", LanguageStrings.Instance.ValletroURL);
             Assert.Equal("Boss eliminati", LanguageStrings.Instance.BossesKilled);
         }
