@@ -207,12 +207,16 @@ public class AdsManager : MonoBehaviour
         ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
         Analytics.CustomEvent("UnityAdTry");
 
-        // If the ad is not ready, nothing is shown and no callback will fire, so the game does not
-        // continue from here.
+        // If the ad is not ready, nothing is shown and the result is handled as a failed ad, so
+        // the game still goes on.
         if (Advertisement.IsReady(GetZoneIdByAdType(type)))
         {
             Advertisement.Show(GetZoneIdByAdType(type), options);
             Analytics.CustomEvent("UnityAdShown");
+        }
+        else
+        {
+            HandleShowResult(ShowResult.Failed);
         }
     }
 
@@ -294,6 +298,11 @@ public class AdsManager : MonoBehaviour
         // loaded.
         if (interstitial == null || !interstitial.IsLoaded())
         {
+            // The one it replaces is released first.
+            if (interstitial != null)
+            {
+                interstitial.Destroy();
+            }
             // Create an interstitial.
             interstitial = new InterstitialAd(adUnitId);
             // Load an interstitial ad.
@@ -342,9 +351,8 @@ public class AdsManager : MonoBehaviour
                 {
                     adShown = true;
 
-                    // lastAdShown is always NonSkippableVideo when this check runs, so this branch
-                    // is the one taken.
-                    if (lastAdShown == AdType.NonSkippableVideo)
+                    // The two kinds take turns: the one not shown last comes next.
+                    if (lastAdShown == AdType.SkippableVideo)
                     {
                         // SHOW REGULAR VIDEO AD!
                         ShowUnityAd(AdType.NonSkippableVideo);

@@ -43,14 +43,17 @@ public class CrashedMoon : MonoBehaviour {
         SoundManager.Instance.PlaySingle(explosionSound);
         if (activateScreenShake)
         {
-            // If the camera has no ShakeShake, the Shake call after the null check will throw.
+            // A camera without a ShakeShake simply does not shake.
             ShakeShake vShake = Camera.main.GetComponent<ShakeShake>();
             if (vShake != null && vShake.shaking)
             {
                 vShake.StopShaking();
             }
 
-            vShake.Shake(0.01f, 0.08f, 0.005f, 3f, 0f);
+            if (vShake != null)
+            {
+                vShake.Shake(0.01f, 0.08f, 0.005f, 3f, 0f);
+            }
         }
         foreach (Rigidbody ridgbody in moonParts)
         {
@@ -90,6 +93,8 @@ public class CrashedMoon : MonoBehaviour {
 
     public void Reset()
     {
+        // A light effect still running would go on changing the halo after it is put back.
+        StopAllCoroutines();
         int i = 0;
         foreach (Rigidbody ridgbody in moonParts)
         {

@@ -80,12 +80,14 @@ public class Debugger : MonoBehaviour
         switch (type)
         {
             case "MinionT1":
-                // Throws if the holder has no children.
-                minionT1Holder.GetChild(0).GetComponent<SpawnableObject>().Remove();
+                // Nothing to remove while the holder has no children.
+                if (minionT1Holder.childCount > 0)
+                    minionT1Holder.GetChild(0).GetComponent<SpawnableObject>().Remove();
                 break;
 
             case "Star":
-                starHolder.GetChild(0).GetComponent<SpawnableObject>().Remove();
+                if (starHolder.childCount > 0)
+                    starHolder.GetChild(0).GetComponent<SpawnableObject>().Remove();
                 break;
         }
     }

@@ -44,6 +44,8 @@ public class GenerationConfig : MonoBehaviour
         timeToNextInvoke = 0;
         destroyAllGeneratedObjects();
         infinityLoop = false;
+        infinityChunks.Clear();
+        infinityListIndex = 0;
     }
     private void destroyAllGeneratedObjects()
     {
@@ -131,9 +133,9 @@ public class GenerationConfig : MonoBehaviour
         }
         
 
-        // After the last chunk this branch is always taken, so spawning only ends through Stop or
-        // Reset.
-        if (infinityLoop || generatorIndex < chunks.Count - 1)
+        // After the last chunk this branch is taken while there are infinite chunks to loop, so
+        // spawning then only ends through Stop or Reset; without any it ends after the last chunk.
+        if ((infinityLoop && infinityChunks.Count > 0) || generatorIndex < chunks.Count - 1)
         {
             generatorIndex = GetChunkIndex();
             StartCoroutine(LaunchChunk());

@@ -75,6 +75,11 @@ public class LoadSceneAsync : MonoBehaviour
         async = null;
     }
 
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+    }
+
     public void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
         Reset();

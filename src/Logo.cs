@@ -31,8 +31,7 @@ public class Logo : MonoBehaviour
 
         // change first text alpha
         firstText.canvasRenderer.SetAlpha(0.0f);
-        // Both texts start invisible; the second one is never faded in by this script, so it stays
-        // at alpha zero.
+        // Both texts start invisible; the second one fades in when the first fades out.
         secondText.canvasRenderer.SetAlpha(0.0f);
 
         // crossfade
@@ -73,9 +72,10 @@ public class Logo : MonoBehaviour
 
     void SecondText()
     {
-        // Fires at 80% of waitingLogoTime (3.2 s of 4 s) and fades the first text out over half a
-        // second.
+        // Fires at 80% of waitingLogoTime (3.2 s of 4 s) and fades the first text out, and the
+        // second in, over half a second.
         firstText.CrossFadeAlpha(0.0f, 0.5f, true);
+        secondText.CrossFadeAlpha(1.0f, 0.5f, true);
     }
 
     void EndLogoScreen()

@@ -173,7 +173,9 @@ public class Moon : MonoBehaviour
                 {
                     if (particleDamageBoos.isStopped)
                         particleDamageBoos.Play();
-                    mainCamera.GetComponent<ShakeShake>().Shake(0.02f, 0.008f, 0.005f, 0.2f, 0);
+                    ShakeShake shake = mainCamera.GetComponent<ShakeShake>();
+                    if (shake != null)
+                        shake.Shake(0.02f, 0.008f, 0.005f, 0.2f, 0);
                 }
                 else
                 {

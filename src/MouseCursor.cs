@@ -54,8 +54,11 @@ public class MouseCursor : Cursor
                 StopShooting();
             }
             // A right click on a Planet does not dash.
-            if (Input.GetMouseButtonDown(1) && !PlanetTouch()) {
-                Dash(virtualPosition);
+            if (Input.GetMouseButtonDown(1)) {
+                TraceSphereCast(Input.mousePosition);
+                if (!PlanetTouch()) {
+                    Dash(virtualPosition);
+                }
             }
         }
 

@@ -223,6 +223,7 @@ public class SaveManager : MonoBehaviour {
         // Any cancel or empty selection falls back to opening or creating the default file.
         if (status == SelectUIStatus.SavedGameSelected && game.Filename != String.Empty) {
             //Let's open the save game
+            filename = game.Filename;
             OpenSavedGame();
         } else {
             //Nos cargaremos el save que tengamos

@@ -63,6 +63,7 @@ using UnityEngine.Analytics;
 			screenTexture.Apply();
 
 			byte[] dataToSave = screenTexture.EncodeToPNG();
+			Destroy(screenTexture);
 
 			// Names are unique per second.
 			string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");

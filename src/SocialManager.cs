@@ -41,11 +41,15 @@ public class SocialManager : MonoBehaviour
         {
             ActivatePlayGamesPlatform();
             SignIn(true);
-            Social.localUser.Authenticate(success =>
+            // A player who refused sign-in before is not prompted again on each launch.
+            if (PlayerPrefs.GetInt("SignInRefused") == 0)
             {
-                Analytics.CustomEvent("UserAuthenticate " + success);
-                Debug.Log("USER0" + success);
-            });
+                Social.localUser.Authenticate(success =>
+                {
+                    Analytics.CustomEvent("UserAuthenticate " + success);
+                    Debug.Log("USER0" + success);
+                });
+            }
         }
     }
 

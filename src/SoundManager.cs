@@ -158,7 +158,9 @@ public class SoundManager : MonoBehaviour
             for (int i = 0; i < musicOffButtons.Length; i++)
                 musicOffButtons[i].SetActive(false);
             musicMuted = false;
-            musicSource.Play();
+            // Only a stopped track starts; a playing one goes on at the new volume.
+            if (!musicSource.isPlaying)
+                musicSource.Play();
         }
         else
         {
@@ -326,6 +328,7 @@ public class SoundManager : MonoBehaviour
             float randomPitch = Random.Range(lowPitchRange, highPitchRange);
             efxSource[channel].pitch = randomPitch;
             efxSource[channel].clip = clips[rand];
+            efxSource[channel].volume = volume / 100;
             efxSource[channel].Play();
         }
     }
@@ -398,7 +401,7 @@ public class SoundManager : MonoBehaviour
             if (audio != null)
                 musicSource.clip = audio;
             // Each step lowers volume by previousMusicVolume / time once per second: volume 1 over
-            // 4 seconds drops 0.25 per second. A time of 0 divides by zero.
+            // 4 seconds drops 0.25 per second. A time of 0 changes it all in one step.
             InvokeRepeating("ProgresivelyVolumeDownMainMusic", 0, 1);
             Invoke("StopDownBeginsUpBoss", time);
         }
@@ -445,7 +448,7 @@ public class SoundManager : MonoBehaviour
 
     void ProgresivelyVolumeDownMainMusic()
     {
-        musicSource.volume -= previousMusicVolume / previousTime;
+        musicSource.volume -= previousTime > 0 ? previousMusicVolume / previousTime : previousMusicVolume;
     }
     void StopProgresiveDownFunctions()
     {
@@ -502,7 +505,7 @@ public class SoundManager : MonoBehaviour
 
     void ProgresivelyVolumeUpMainMusic()
     {
-        musicSource.volume += previousMusicVolume / previousTime;
+        musicSource.volume += previousTime > 0 ? previousMusicVolume / previousTime : previousMusicVolume;
     }
 
     public void PlayWithNoteAuto(AudioClip audio, int module = 7)

@@ -175,6 +175,7 @@ public class TouchCursor : Cursor
             alreadyProcessedClick = false;
             return false;
         }
-        return Input.touchCount > 0;
+        // Only a finger that has just landed counts, so a held finger is one click.
+        return Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began;
     }
 }

@@ -38,7 +38,8 @@ public class WindSimulate : MonoBehaviour {
 		while(power < more) {
 			power += sumPower;
 			foreach (Collider hit in colliders) {
-				Rigidbody rb = hit.GetComponent<Rigidbody> ();
+				// A body destroyed since Start is skipped.
+				Rigidbody rb = hit != null ? hit.GetComponent<Rigidbody> () : null;
 				
 				if (rb != null)
 					rb.AddExplosionForce (power, explosionPos, radius, 3f);

@@ -31,6 +31,7 @@ public class JobTests1
             game.Host.Wait(0.9f);
             Assert.True(circle.fillAmount > 0.9f);
             Assert.True(first.canvasRenderer.GetAlpha() < 0.05f);
+            Assert.True(TestGame.Get<Text>(logo, "secondText").canvasRenderer.GetAlpha() > 0.95f);
 
             game.Host.Wait(1.1f);
             Assert.Equal("Main", SceneManager.GetActiveScene().name);
@@ -139,6 +140,17 @@ public class JobTests1
             Assert.StartsWith(speech.text, lines[0]);
             Assert.DoesNotContain("button Tutorial", game.Screen());
         }
+        using (TestGame game = new TestGame(o => o.platform = RuntimePlatform.Android))
+        {
+            // A finger held while a text finishes typing is one tap, not one a frame.
+            game.ToMenu();
+            game.Host.Click("Play");
+            game.Host.Wait(3.1f);
+            game.Host.Touch(1100f, 650f, 6f);
+            Assert.Equal(1, TestGame.Get<int>(TutorialManager.Instance, "step"));
+            game.Host.Touch(1100f, 650f, 0.05f);
+            Assert.Equal(2, TestGame.Get<int>(TutorialManager.Instance, "step"));
+        }
     }
 
     [Fact]
@@ -176,6 +188,8 @@ public class JobTests1
                 {
                     DashTo(game, platform, ground);
                 }
+                // A left click on the planet does not hold back a later right click in the sky.
+                game.Host.Left(640f, 150f, 0.05f);
                 Star star = FreeStar();
                 Transform kid = TestGame.Find<Player>().transform;
                 float distance = Vector3.Distance(kid.position, star.transform.position);
@@ -215,6 +229,8 @@ public class JobTests1
     {
         using (TestGame game = Round())
         {
+            // A camera without its shake still shows the hits and the explosion.
+            Object.Destroy(Camera.main.GetComponent<ShakeShake>());
             Moon moon = TestGame.Find<Moon>();
             GameObject model = TestGame.Get<GameObject>(moon, "moonModel");
             Texture[] textures = TestGame.Get<Texture[]>(moon, "moonTextures");
@@ -233,6 +249,7 @@ public class JobTests1
             Assert.Equal(GameState.GameOver, GameManager.Instance.state);
             Assert.False(model.activeSelf);
             Assert.All(TestGame.Find<CrashedMoon>().moonParts, part => Assert.True(part.gameObject.activeSelf));
+            Assert.True(TestGame.Find<CrashedMoon>().haloLight.activeSelf);
             Transform kid = TestGame.Find<Player>().transform;
             Vector3 standing = kid.position;
             game.Host.Right(1000f, 600f);
@@ -289,7 +306,7 @@ public class JobTests1
                 Assert.Equal(tries == 6 ? 1 : 0, Advertisement.ShownZones.Count);
                 game.Host.Wait(1f);
             }
-            Assert.Equal("rewardedVideo", Advertisement.ShownZones[0]);
+            Assert.Equal("video", Advertisement.ShownZones[0]);
         }
     }
 

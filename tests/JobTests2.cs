@@ -80,6 +80,13 @@ public class JobTests2
             }
             game.Host.Wait(4.5f);
             Assert.Contains("music " + playing.name + " ", game.Screen());
+
+            // With no fade time the change is made at once, at the same volume.
+            sound.setMusicVolume(0.5f);
+            sound.ChangeMusicTrack(null);
+            game.Host.Wait(0.5f);
+            Assert.Same(boss, music.clip);
+            Assert.Equal(0.5f, music.volume, 2);
         }
     }
 
@@ -128,6 +135,7 @@ public class JobTests2
             string after = game.Output.Substring(mark);
             Assert.Contains("[PlayGames] silent sign-in: refused", after);
             Assert.DoesNotContain("[Log] ...trying consent sign-in", after);
+            Assert.DoesNotContain("[PlayGames] sign-in:", after);
             Assert.Equal(1, PlayerPrefs.GetInt("SignInRefused"));
         }
     }
@@ -298,10 +306,12 @@ public class JobTests2
             Transform planet = TestGame.Find<PlanetRotation>().transform;
             Quaternion turned = planet.rotation;
             Vector3[] leaves = Enumerable.Range(1, 3).Select(i => GameObject.Find("Leaf" + i).transform.position).ToArray();
+            // A body gone before the gust is skipped, and the others are still pushed.
+            UnityEngine.Object.Destroy(GameObject.Find("Leaf3"));
             game.Host.Wait(1f);
             Assert.True(Quaternion.Angle(turned, planet.rotation) > 1f);
             game.Host.Wait(5f);
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < 2; i++)
             {
                 Assert.True(Vector3.Distance(leaves[i], GameObject.Find("Leaf" + (i + 1)).transform.position) > 0.01f);
             }

@@ -176,7 +176,7 @@ public class RuleTestsA
     }
 
     [Fact]
-    public void AdNotReadyLeavesTheGameOverScreen()
+    public void AdNotReadyStillGoesOnToTheMenu()
     {
         using (TestGame game = new TestGame().ToMenu().SkipTutorial())
         {
@@ -191,9 +191,6 @@ public class RuleTestsA
             Advertisement.Ready = false;
             game.Host.Click("Menu");
             Assert.Empty(Advertisement.ShownZones);
-            Assert.Equal(GameState.GameOver, GameManager.Instance.state);
-
-            game.Host.Click("Menu");
             Assert.Equal(GameState.MainMenu, GameManager.Instance.state);
         }
     }
@@ -303,6 +300,19 @@ public class RuleTestsA
             game.Host.Wait(2f);
             Assert.Equal(1, first.childCount);
             Assert.True(second.childCount > 1);
+
+            // After a Reset each infinite chunk is recorded once again.
+            config.Reset();
+            config.Play();
+            game.Host.Wait(3.5f);
+            Assert.Equal(new List<int> { 2 }, TestGame.Get<List<int>>(config, "infinityChunks"));
+
+            // Without infinite chunks the spawning ends after the last one.
+            config.Reset();
+            SetChunks(config, Chunk(GenerationType.Generable, GenerationPoint.First, 2, 10, star));
+            config.Play();
+            game.Host.Wait(1f);
+            Assert.Equal(2, first.childCount);
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for AdMob's InterstitialAd: LoadAd marks it loaded and Show prints and uses it up; no ad is fetched or displayed.
+// Stand-in for AdMob's InterstitialAd: LoadAd marks it loaded, Show prints and uses it up, Destroy releases it; no ad is fetched or displayed.
 namespace GoogleMobileAds.Api
 {
     public class InterstitialAd
@@ -32,6 +32,11 @@ namespace GoogleMobileAds.Api
             // An interstitial can be shown once; a new one has to be loaded afterwards.
             loaded = false;
             UnityEngine.Engine.Print("[AdMob] showing interstitial " + adUnitId);
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour: the lifecycle lives in Engine.
+// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (the lifecycle lives in Engine), and the MissingReferenceException that a destroyed component throws.
 using System;
 using System.Collections;
 
@@ -34,6 +34,11 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            // As in Unity, a destroyed component can't be used.
+            if (destroyed)
+            {
+                throw new MissingReferenceException("The " + GetType().Name + " has been destroyed but you are still trying to access it.");
+            }
             return owner.GetComponent<T>();
         }
 
@@ -107,6 +112,13 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             Engine.CancelInvokes(this, methodName);
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 }
