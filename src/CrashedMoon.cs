@@ -45,13 +45,13 @@ public class CrashedMoon : MonoBehaviour {
         {
             // A camera without a ShakeShake simply does not shake.
             ShakeShake vShake = Camera.main.GetComponent<ShakeShake>();
-            if (vShake != null && vShake.shaking)
-            {
-                vShake.StopShaking();
-            }
-
             if (vShake != null)
             {
+                if (vShake.shaking)
+                {
+                    vShake.StopShaking();
+                }
+
                 vShake.Shake(0.01f, 0.08f, 0.005f, 3f, 0f);
             }
         }
